@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TenkeySt23Btn : MonoBehaviour
+{
+	/// <summary>
+	/// Needs three highlight objects in key order, index 0 for key 01; a shorter list throws when a
+	/// missing key is used.
+	/// </summary>
+	[SerializeField]
+	private List<GameObject>		tenkeypushs = new List<GameObject>();
+
+	public void OnTenkey01()
+	{
+		tenkeypushs[0].SetActive( true );
+	}
+
+	public void ReleaseTenkey01()
+	{
+		tenkeypushs[0].SetActive( false );
+	}
+
+	public void OnTenkey02()
+	{
+		tenkeypushs[1].SetActive( true );
+	}
+
+	public void ReleaseTenkey02()
+	{
+		tenkeypushs[1].SetActive( false );
+	}
+
+	public void OnTenkey03()
+	{
+		tenkeypushs[2].SetActive( true );
+	}
+
+	public void ReleaseTenkey03()
+	{
+		tenkeypushs[2].SetActive( false );
+	}
+}
