@@ -77,7 +77,7 @@ public class BaseGameManager : Singleton<BaseGameManager>
     /// <summary>
     /// 脱出ドアを管理するクラス
     /// </summary>
-    protected ObjReference.EscapeDoor GetDoor { get; private set; }
+    protected EscapeSystem.ObjReference.EscapeDoor GetDoor { get; private set; }
     /// <summary>
     /// 脱出ドアの開けるイベントを保持するコールーチン
     /// </summary>
@@ -226,6 +226,9 @@ public class BaseGameManager : Singleton<BaseGameManager>
         {
             GetObjReference.Init(Instance);
         }
+
+        GetDoor = transform.GetComponentInChildren<EscapeSystem.ObjReference.EscapeDoor>(true);
+        if (GetDoor != null) GetDoor.Init(Instance);
 
         // マップのイニット
         GetUIManager.GetMap.InitMap();

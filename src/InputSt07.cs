@@ -101,3 +101,8 @@ public class InputSt07 : MonoBehaviour {
 	}
 
 }
+
+/// <summary>
+/// Checks pushed keys. It returns nothing, so the handler acts on the result.
+/// </summary>
+public delegate void InputSt07Check(List<int> pushedkey);

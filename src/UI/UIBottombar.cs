@@ -143,6 +143,11 @@ namespace UI
             {
                 _arrow.SetActive(iscolor, value);
             }
+
+            public void SetActive(bool value)
+            {
+                SetActive(false, value);
+            }
         }
     }
 }

@@ -1,0 +1,211 @@
+// The host: what the device and the player do. It starts a scene, steps frames until the scene is
+// idle, taps objects by name the player's way, and prints what a player would see.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EscapeSystem;
+using UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Host
+{
+    public static TextWriter Out = Console.Out;
+
+    /// <summary>Frames with nothing new on screen after which a scene counts as idle (4 s).</summary>
+    const int QuietFrames = 240;
+    const int MaxFrames = 60 * 120;
+
+    static Dictionary<string, string> seen = new Dictionary<string, string>();
+
+    /// <summary>Resets the engine and loads the scene as the device would start it.</summary>
+    public static void Start(string scene)
+    {
+        EngineHost.Reset();
+        Session.AllDelete();
+        AudioController.Played.Clear();
+        ActTransmission.DataTransmission.Sent.Clear();
+        seen.Clear();
+        Scenes.Register();
+        EngineHost.Seed(1);
+        SceneManager.LoadScene(scene);
+        Settle();
+    }
+
+    /// <summary>
+    /// Steps frames until nothing new has shown for a while and no fade runs. A line in the text
+    /// window that waits for the send button is read and sent, as a player does.
+    /// </summary>
+    public static void Settle()
+    {
+        int quiet = 0;
+        for (int frame = 0; frame < MaxFrames && quiet < QuietFrames; frame++)
+        {
+            EngineHost.Step();
+            quiet = Watch() || CameraFade.IsActive ? 0 : quiet + 1;
+            if (quiet > 30 && SendIfWaiting()) quiet = 0;
+        }
+    }
+
+    /// <summary>
+    /// Taps the object with that name (or path ending "parent/name"): a room or close-up object by a
+    /// touch at its screen point, a UI button by its click. "item:TAG" taps the item box slot holding
+    /// that item. Returns false (and says so) when no such object can be tapped now.
+    /// </summary>
+    public static bool Tap(string name)
+    {
+        GameObject go = Find(name);
+        if (go == null)
+        {
+            Out.WriteLine("[tap] " + name + ": nothing to tap");
+            return false;
+        }
+        if (go.layer == Kit.UILayer)
+        {
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            EngineHost.Step();
+        }
+        else
+        {
+            Vector2 point = ScreenPoint(go);
+            EngineHost.QueueTouch(point, TouchPhase.Began);
+            EngineHost.Step();
+            EngineHost.QueueTouch(point, TouchPhase.Ended);
+            EngineHost.Step();
+        }
+        Settle();
+        return true;
+    }
+
+    /// <summary>Presses on one object, drags over the others in turn and lets go on the last.</summary>
+    public static bool Drag(params string[] names)
+    {
+        var points = names.Select(Find).ToList();
+        if (points.Any(p => p == null))
+        {
+            Out.WriteLine("[drag] " + string.Join(" > ", names) + ": nothing to drag");
+            return false;
+        }
+        for (int i = 0; i < points.Count; i++)
+        {
+            EngineHost.QueueTouch(ScreenPoint(points[i]), i == 0 ? TouchPhase.Began : i == points.Count - 1 ? TouchPhase.Ended : TouchPhase.Moved);
+            EngineHost.Step();
+        }
+        Settle();
+        return true;
+    }
+
+    /// <summary>Presses on the object and holds it for the given frames before letting go.</summary>
+    public static bool Hold(string name, int frames)
+    {
+        GameObject go = Find(name);
+        if (go == null) return false;
+        Vector2 point = ScreenPoint(go);
+        EngineHost.QueueTouch(point, TouchPhase.Began);
+        EngineHost.Step();
+        for (int i = 0; i < frames; i++)
+        {
+            EngineHost.QueueTouch(point, TouchPhase.Moved);
+            EngineHost.Step();
+        }
+        EngineHost.QueueTouch(point, TouchPhase.Ended);
+        EngineHost.Step();
+        Settle();
+        return true;
+    }
+
+    static Vector2 ScreenPoint(GameObject go)
+    {
+        Camera cam = go.layer == Kit.UpLayer ? BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>()
+            : BaseGameManager.Instance.GetCameraCon.GetBgCamera.GetComponent<Camera>();
+        Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+        return new Vector2(p.x, p.y);
+    }
+
+    /// <summary>The object a player could tap now: active, and with an enabled collider if it has one.</summary>
+    public static GameObject Find(string name)
+    {
+        if (name.StartsWith("item:"))
+        {
+            var item = BaseGameManager.Instance?.GetItem;
+            int slot = item == null ? -1 : item.Items.ToList().IndexOf(name.Substring(5));
+            return slot < 0 ? null : item.GetComponentsInChildren<UIButton>(true)[slot].gameObject;
+        }
+        string[] path = name.Split('/');
+        return AllObjects()
+            .Where(go => go.activeInHierarchy && Matches(go.transform, path))
+            .OrderByDescending(go => go.GetComponent<Collider2D>() is Collider2D c && c.enabled)
+            .FirstOrDefault();
+    }
+
+    static bool Matches(Transform t, string[] path)
+    {
+        for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+            if (t == null || t.name != path[i]) return false;
+        return true;
+    }
+
+    static IEnumerable<GameObject> AllObjects()
+    {
+        for (int i = 0; i < SceneManager.sceneCount; i++)
+            foreach (var root in SceneManager.GetSceneAt(i).GetRootGameObjects())
+                foreach (var t in root.GetComponentsInChildren<Transform>(true))
+                    yield return t.gameObject;
+    }
+
+    static UIManager UI => UnityEngine.Object.FindObjectOfType<UIManager>();
+
+    static bool SendIfWaiting()
+    {
+        var text = UI?.GetTextWindow;
+        if (text == null || !text.IsActive || !text.IsWait || !text.IsSendButton || !text.IsSendButtonColl) return false;
+        text.GetComponentsInChildren<UIButton>().First(b => b.name == "SendButton").SendMessage("OnClick");
+        return true;
+    }
+
+    /// <summary>Prints what changed on screen since the last frame; true when anything did.</summary>
+    static bool Watch()
+    {
+        bool changed = false;
+        void Show(string what, string now, Func<string, string> line)
+        {
+            seen.TryGetValue(what, out string before);
+            if (now == before) return;
+            seen[what] = now;
+            changed = true;
+            string text = line(before);
+            if (text != null) Out.WriteLine(text);
+        }
+
+        Show("scene", SceneManager.GetActiveScene().name, _ => "[scene] " + SceneManager.GetActiveScene().name);
+        var manager = BaseGameManager.Instance;
+        var ui = UI;
+        if (manager != null && manager.IsInit)
+        {
+            Show("room", manager.GetBgObj.GetBgName, _ => "[room] " + manager.GetBgObj.GetBgName);
+            string up = manager.GetUpScreen.GetComponentsInChildren<UpObj>().Select(u => u.name).LastOrDefault();
+            Show("closeup", up ?? "", before => up != null ? "[close-up] " + up : string.IsNullOrEmpty(before) ? null : "[close-up closed] " + before);
+            string items = string.Join(",", manager.GetItem.Items);
+            Show("items", items, before =>
+            {
+                var was = (before ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
+                var now = manager.GetItem.Items;
+                var lines = now.Except(was).Select(i => "[item got] " + i).Concat(was.Except(now).Select(i => "[item used] " + i));
+                return lines.Any() ? string.Join("\n", lines) : null;
+            });
+        }
+        if (ui != null && ui.GetTextWindow != null)
+        {
+            var text = ui.GetTextWindow;
+            string line = text.IsActive && text.IsWait ? ((UILabel)Kit.Get(Kit.Get(text, "windowlabel"), "label")).text : "";
+            Show("text", line, _ => line == "" ? null : "[text] " + line);
+        }
+        if (ui != null && ui.GetStageClear != null)
+        {
+            bool clear = ((GameObject)Kit.Get(ui.GetStageClear, "body")).activeSelf;
+            Show("clear", clear ? "shown" : "", _ => clear ? "[clear screen] stage " + SceneMerge.GetActiveSceneID() + " cleared" : null);
+        }
+        return changed;
+    }
+}
