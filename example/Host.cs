@@ -19,6 +19,9 @@ public static class Host
 
     static Dictionary<string, string> seen = new Dictionary<string, string>();
 
+    /// <summary>Whether a text line waiting for its send button is sent while settling.</summary>
+    public static bool AutoSend = true;
+
     /// <summary>Resets the engine and loads the scene as the device would start it.</summary>
     public static void Start(string scene)
     {
@@ -44,7 +47,7 @@ public static class Host
         {
             EngineHost.Step();
             quiet = Watch() || CameraFade.IsActive ? 0 : quiet + 1;
-            if (quiet > 30 && SendIfWaiting()) quiet = 0;
+            if (AutoSend && quiet > 30 && SendIfWaiting()) quiet = 0;
         }
     }
 

@@ -38,6 +38,7 @@ public abstract class PlayTest : IDisposable
     public void Dispose()
     {
         Host.Out = Console.Out;
+        Host.AutoSend = true;
         Directory.Delete(prefs, true);
     }
 }
