@@ -195,6 +195,8 @@ public static class Host
                 return lines.Any() ? string.Join("\n", lines) : null;
             });
         }
+        // The bottom bar hides while the stage locks input and comes back when it frees it.
+        if (ui != null && ui.ToolBar != null) Show("bar", ui.ToolBar.Bottombar.IsActive ? "shown" : "hidden", _ => null);
         if (ui != null && ui.GetTextWindow != null)
         {
             var text = ui.GetTextWindow;
