@@ -117,6 +117,8 @@ namespace UI
         void Moved()
         {
             ArrowUpdate();
+            // Back comes back after a side move (stages 16 and 21 hide it again in BgMovedEvent).
+            bottombar.IsBackActive(true);
             if (bgmove_event != null)
                 bgmove_event(manager.GetBgObj.GetBgName);
         }
