@@ -40,12 +40,20 @@ public static class Host
     public static void Settle()
     {
         int quiet = 0;
-        for (int frame = 0; frame < MaxFrames && quiet < QuietFrames; frame++)
+        for (int frame = 0; frame < MaxFrames && (quiet < QuietFrames || Locked()); frame++)
         {
             EngineHost.Step();
             quiet = Watch() || CameraFade.IsActive ? 0 : quiet + 1;
             if (quiet > 30 && SendIfWaiting()) quiet = 0;
         }
+    }
+
+    /// <summary>The stage holds input locked (EventLock) for a sequence, before its clear screen: the player waits.</summary>
+    static bool Locked()
+    {
+        var m = BaseGameManager.Instance;
+        if (m == null || !m.IsInit || ((GameObject)Kit.Get(m.GetUIManager.GetStageClear, "body")).activeSelf) return false;
+        return m.GetUpScreen.IsUp ? m.GetUpScreen.IsColl : m.GetBgObj.IsColl;
     }
 
     /// <summary>
