@@ -211,7 +211,8 @@ public static class Host
         if (ui != null && ui.GetTextWindow != null)
         {
             var text = ui.GetTextWindow;
-            string line = text.IsActive && text.IsWait ? ((UILabel)Kit.Get(Kit.Get(text, "windowlabel"), "label")).text : "";
+            // A line is read once typed in full (the window resets its speed then).
+            string line = text.IsActive && text.IsWait && (float)Kit.Get(text, "sendspeed") <= 0 ? ((UILabel)Kit.Get(Kit.Get(text, "windowlabel"), "label")).text : "";
             Show("text", line, _ => line == "" ? null : "[text] " + line);
         }
         if (ui != null && ui.GetStageClear != null)

@@ -111,14 +111,16 @@ namespace UI
         }
 
         /// <summary>
-        /// The arrows are set before the move delegate, so a stage's BgMovedEvent has the last
-        /// word on them.
+        /// The neighbouring views show the side arrows, then the stage's arrow table for the new
+        /// view (the one run when the last close-up closes) has its say, and the stage's
+        /// BgMovedEvent has the last word.
         /// </summary>
         void Moved()
         {
             ArrowUpdate();
-            // Back comes back after a side move (stages 16 and 21 hide it again in BgMovedEvent).
             bottombar.IsBackActive(true);
+            if (manager.GetUpScreen.OnAllClose != null)
+                manager.GetUpScreen.OnAllClose(manager.GetBgObj.GetBgName);
             if (bgmove_event != null)
                 bgmove_event(manager.GetBgObj.GetBgName);
         }
