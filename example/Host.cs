@@ -78,22 +78,36 @@ public static class Host
         return true;
     }
 
-    /// <summary>Presses on one object, drags over the others in turn and lets go on the last.</summary>
+    /// <summary>
+    /// Presses on one object, drags over the others in turn and lets go on the last. An entry "dx,dy"
+    /// is the point that far (world units) from the press. The collider under the press gets
+    /// OnMouseDown / OnMouseDrag / OnMouseUp, as the engine sends them for the touch-simulated mouse.
+    /// </summary>
     public static bool Drag(params string[] names)
     {
-        var points = names.Select(Find).ToList();
+        GameObject first = Find(names[0]);
+        var points = names.Select(n => first == null ? null : Shift(n) is Vector3 d ? ScreenPoint(first, d) : Find(n) is GameObject go ? ScreenPoint(go) : (Vector2?)null).ToList();
         if (points.Any(p => p == null))
         {
             Out.WriteLine("[drag] " + string.Join(" > ", names) + ": nothing to drag");
             return false;
         }
+        Collider2D under = Physics2D.OverlapPoint(Camera(first).ScreenToWorldPoint(points[0].Value));
         for (int i = 0; i < points.Count; i++)
         {
-            EngineHost.QueueTouch(ScreenPoint(points[i]), i == 0 ? TouchPhase.Began : i == points.Count - 1 ? TouchPhase.Ended : TouchPhase.Moved);
+            EngineHost.QueueTouch(points[i].Value, i == 0 ? TouchPhase.Began : i == points.Count - 1 ? TouchPhase.Ended : TouchPhase.Moved);
             EngineHost.Step();
+            under?.SendMessage(i == 0 ? "OnMouseDown" : i == points.Count - 1 ? "OnMouseUp" : "OnMouseDrag", SendMessageOptions.DontRequireReceiver);
         }
         Settle();
         return true;
+    }
+
+    static Vector3? Shift(string entry)
+    {
+        string[] xy = entry.Split(',');
+        return xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float x)
+            && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float y) ? new Vector3(x, y, 0) : null;
     }
 
     /// <summary>Presses on the object and holds it for the given frames before letting go.</summary>
@@ -115,13 +129,16 @@ public static class Host
         return true;
     }
 
-    static Vector2 ScreenPoint(GameObject go)
+    /// <summary>The screen point of the object's collider centre (plus a world shift).</summary>
+    static Vector2 ScreenPoint(GameObject go, Vector3 shift = default)
     {
-        Camera cam = go.layer == Kit.UpLayer ? BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>()
-            : BaseGameManager.Instance.GetCameraCon.GetBgCamera.GetComponent<Camera>();
-        Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+        Vector2 offset = go.GetComponent<BoxCollider2D>() is BoxCollider2D box ? box.offset : Vector2.zero;
+        Vector3 p = Camera(go).WorldToScreenPoint(go.transform.position + (Vector3)offset + shift);
         return new Vector2(p.x, p.y);
     }
+
+    static Camera Camera(GameObject go) => go.layer == Kit.UpLayer ? BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>()
+        : BaseGameManager.Instance.GetCameraCon.GetBgCamera.GetComponent<Camera>();
 
     /// <summary>The object a player could tap now: active, and with an enabled collider if it has one.</summary>
     public static GameObject Find(string name)

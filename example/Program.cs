@@ -1,7 +1,8 @@
 // The start: dotnet run --project example -- <Scene> [tap ...]
 // Loads the scene, lets it settle, then plays each tap the player's way and prints what is seen.
 // A tap is an object name (or "parent/name"), "item:TAG" for the item box slot holding that item,
-// "drag:A>B>C" to press on A, drag over B and let go on C, "hold:NAME:FRAMES" to press and hold.
+// "drag:A>B>C" to press on A, drag over B and let go on C (an entry "dx,dy" is the point that far,
+// in world units, from the press on A), "hold:NAME:FRAMES" to press and hold.
 using System;
 using System.Linq;
 

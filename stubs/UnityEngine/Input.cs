@@ -36,7 +36,10 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>Touches queued by the host (EngineHost.QueueTouch); the mouse is never pressed.</summary>
+    /// <summary>
+    /// Touches queued by the host (EngineHost.QueueTouch); the mouse is never pressed, its position
+    /// follows the first touch (as a touch device simulates the mouse).
+    /// </summary>
     public class Input
     {
         public static Touch[] touches
@@ -56,7 +59,7 @@ namespace UnityEngine
 
         public static Vector3 mousePosition
         {
-            get { return Vector3.zero; }
+            get { return Engine.mouseposition; }
         }
 
         public static bool GetMouseButton(int button)
