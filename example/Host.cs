@@ -29,6 +29,11 @@ public static class Host
         seen.Clear();
         Scenes.Register();
         EngineHost.Seed(1);
+        // The device's ad service, kept across scenes (the stand-ins only record what is asked of them).
+        var ads = new GameObject("Ads");
+        ads.AddComponent<AdManager>();
+        ads.AddComponent<AdInterstitial>();
+        UnityEngine.Object.DontDestroyOnLoad(ads);
         SceneManager.LoadScene(scene);
         Settle();
     }
@@ -76,6 +81,15 @@ public static class Host
         }
         Settle();
         return true;
+    }
+
+    /// <summary>The app goes to the background and comes back.</summary>
+    public static void Pause()
+    {
+        EngineHost.Pause(true);
+        EngineHost.Step();
+        EngineHost.Pause(false);
+        Settle();
     }
 
     /// <summary>Presses on one object, drags over the others in turn and lets go on the last.</summary>
@@ -206,6 +220,34 @@ public static class Host
             bool clear = ((GameObject)Kit.Get(ui.GetStageClear, "body")).activeSelf;
             Show("clear", clear ? "shown" : "", _ => clear ? "[clear screen] stage " + SceneMerge.GetActiveSceneID() + " cleared" : null);
         }
+        if (ui != null && ui.GetMenu != null)
+        {
+            Show("menu", ui.GetMenu.IsActive ? "open" : "", before => ui.GetMenu.IsActive ? "[menu] open" : before == "open" ? "[menu] closed" : null);
+            var web = (NGUIWebview)Kit.Get(ui.GetMenu, "hintwebview");
+            Show("webview", web.ViewStat ? web.GetURL : "", before => web.ViewStat ? "[web view] " + web.GetURL : string.IsNullOrEmpty(before) ? null : "[web view] closed");
+        }
+        var urls = EngineHost.OpenedURLs;
+        Show("url", urls.Count.ToString(), _ => urls.Count > 0 ? "[url] " + urls[urls.Count - 1] : null);
+        var ads = AdInterstitial.Instance?.Events;
+        Show("ad", (ads?.Count ?? 0).ToString(), _ => ads != null && ads.Count > 0 && ads[ads.Count - 1] != "Init" ? "[ad] " + ads[ads.Count - 1] : null);
+        // The select screens: the stages open (no grey cover) and cleared (their clear mark shown).
+        var open = new List<int>();
+        var cleared = new List<int>();
+        foreach (var go in manager == null ? AllObjects() : Enumerable.Empty<GameObject>())
+        {
+            if (go.GetComponent<UI.PyramidSelect.UIPyramidScene>() is UI.PyramidSelect.UIPyramidScene p && p.Number > 0)
+            {
+                if (!((GameObject)Kit.Get(p, "gray")).activeSelf) open.Add(p.Number);
+                if (((GameObject)Kit.Get(p, "clear")).activeSelf) cleared.Add(p.Number);
+            }
+            if (go.GetComponent<UI.StageSelect.UISceneLevel>() is UI.StageSelect.UISceneLevel l && l.Number > 0)
+            {
+                if (!((GameObject)Kit.Get(l, "grayfilter")).activeSelf) open.Add(l.Number);
+                if (((List<GameObject>)Kit.Get(l, "options")).Any(o => o.name == "Clear" && o.activeSelf)) cleared.Add(l.Number);
+            }
+        }
+        string stages = "open " + string.Join(" ", open.Distinct()) + "; cleared " + (cleared.Count > 0 ? string.Join(" ", cleared.Distinct()) : "none");
+        Show("select", open.Count > 0 ? stages : "", _ => open.Count > 0 ? "[select] " + stages : null);
         return changed;
     }
 }

@@ -1,7 +1,8 @@
 // The start: dotnet run --project example -- <Scene> [tap ...]
 // Loads the scene, lets it settle, then plays each tap the player's way and prints what is seen.
 // A tap is an object name (or "parent/name"), "item:TAG" for the item box slot holding that item,
-// "drag:A>B>C" to press on A, drag over B and let go on C, "hold:NAME:FRAMES" to press and hold.
+// "drag:A>B>C" to press on A, drag over B and let go on C, "hold:NAME:FRAMES" to press and hold,
+// "pause" to send the app to the background and back.
 using System;
 using System.Linq;
 
@@ -25,6 +26,8 @@ public static class Program
         Console.WriteLine("> " + tap);
         if (tap.StartsWith("drag:"))
             Host.Drag(tap.Substring(5).Split('>'));
+        else if (tap == "pause")
+            Host.Pause();
         else if (tap.StartsWith("hold:"))
             Host.Hold(tap.Split(':')[1], int.Parse(tap.Split(':')[2]));
         else

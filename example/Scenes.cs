@@ -9,6 +9,7 @@ using EscapeSystem;
 using UI;
 using UI.TextWindowExtention.Option;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using static Kit;
 
 public static partial class Scenes
@@ -126,6 +127,10 @@ public static partial class Scenes
         Button("ClearSelect", clearbody, clear.OnSelect, true, 0, -1);
         Button("ClearMail", clearbody, clear.OnMail, true, 1.5f, -1);
         Set(clear, "body", clearbody);
+
+        // The part of the UI scene that belongs to the scene it is loaded beside (a UI_<Scene> method
+        // of a Scenes part, e.g. UI_Opening: the opening's pages), if it has one.
+        typeof(Scenes).GetMethod("UI_" + SceneManager.GetActiveScene().name, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { root });
     }
 
     static ButtonObj ButtonOf(UIButton button) => Set(new ButtonObj(), "button", button);

@@ -2,6 +2,7 @@
 // tweener onFinished) and the helpers that run or fill such lists.
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
     /// <summary>
