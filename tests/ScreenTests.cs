@@ -1,0 +1,34 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The screens around the stages, each played from its start the player's way.</summary>
+public class ScreenTests : PlayTest
+{
+    static readonly string[] ClearStage01 = { "石像St01", "0", "1", "1", "2", "クリアドア" };
+
+    int Count(string line) => Regex.Matches(Seen, Regex.Escape(line)).Count;
+
+    /// <summary>Saved progress set before a start (the engine reset first reads this test's own folder).</summary>
+    static void Saved(string key, object value)
+    {
+        EngineHost.Reset();
+        if (value is int i) PlayerPrefs.SetInt(key, i);
+        else PlayerPrefs.SetString(key, (string)value);
+    }
+
+    [Fact]
+    public void OpeningPlaysItsPagesThenSkipShowsOnceSeen()
+    {
+        Start("Opening");
+        Assert.Null(Host.Find("Skip"));
+        Tap("Next", "Next", "Next");
+        Assert.Contains("[scene] Stage01", Seen);
+        Assert.Equal(1, Pref("オープニング見た"));
+
+        Start("Opening");
+        Tap("Skip");
+        Assert.Equal(2, Count("[scene] Stage01"));
+    }
+}
