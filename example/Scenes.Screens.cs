@@ -40,4 +40,44 @@ public static partial class Scenes
         Set(op, "nextbutton", Button("Next", body, op.OnNext, false, 1.5f, -3).gameObject);
         Set(op, "skipbutton", Button("Skip", body, op.OnSkip, false, -1.5f, -3).gameObject);
     }
+
+    // ------------------------------------------------------------------ Select (pyramid)
+
+    /// <summary>
+    /// The select screen: the pyramid of 25 stage buttons named "StageNN" (a tap loads the scene of
+    /// that name), the chronology pages with their arrows and collections, and Home.
+    /// </summary>
+    static void Build_Select()
+    {
+        var obj = Go("PyramidSelect");
+        obj.layer = UILayer;
+        var select = obj.AddComponent<UIPyramidSelect>();
+
+        var pyramid = Go("Pyramid", obj);
+        var stages = new List<UIPyramidScene>();
+        for (int i = 0, row = 0, col = 0; i < 25; i++)
+        {
+            var button = Button("Stage" + (i + 1).ToString("d2"), pyramid, null, true, (col - row) * 0.6f, 3 - row * 0.7f);
+            GameObject go = button.gameObject;
+            EventDelegate.Add(button.onClick, () => select.OnLevelButton(go));
+            var stage = go.AddComponent<UIPyramidScene>();
+            Set(stage, "gray", Go("Gray", go));
+            Set(stage, "clear", Go("Clear", go, false));
+            stages.Add(stage);
+            if (++col > row) { row++; col = 0; }
+        }
+        Set(select, "stages", stages);
+
+        var chronology = Go("Chronology", obj);
+        var pages = Enumerable.Range(1, 2).Select(i => Go("Page" + i, chronology, i == 1)).ToList();
+        Set(select, "pages", pages);
+        Set(select, "arrows", new List<GameObject>
+        {
+            Button("Back", chronology, select.OnBack, true, -2.4f, -2).gameObject,
+            Button("Next", chronology, select.OnNext, true, 2.4f, -2).gameObject,
+        });
+        Set(select, "collections", Enumerable.Range(1, 4).Select(i => Go("コレクション0" + i, pages[(i - 1) / 2], false)).ToList());
+
+        Button("Home", obj, select.OnHome, true, -2.4f, 4.6f);
+    }
 }

@@ -31,4 +31,21 @@ public class ScreenTests : PlayTest
         Tap("Skip");
         Assert.Equal(2, Count("[scene] Stage01"));
     }
+
+    [Fact]
+    public void PyramidSelectOpensStageOneOnlyAndTurnsChronologyPages()
+    {
+        Saved("コレクション03", 1);
+        Start("Select");
+        Assert.Contains("[select] open 1; cleared none", Seen);
+        Assert.Equal(1, Pref("ステージ1_解放"));
+
+        Tap("Stage02", "Next");
+        Assert.DoesNotContain("[scene] Stage02", Seen);
+        Assert.NotNull(Host.Find("Page2"));
+        Assert.NotNull(Host.Find("コレクション03"));
+        Assert.Null(Host.Find("Next"));
+        Tap("Back", "Stage01");
+        Assert.Contains("[scene] Stage01", Seen);
+    }
 }
