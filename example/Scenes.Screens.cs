@@ -41,6 +41,21 @@ public static partial class Scenes
         Set(op, "skipbutton", Button("Skip", body, op.OnSkip, false, -1.5f, -3).gameObject);
     }
 
+    // ------------------------------------------------------------------ Home
+
+    /// <summary>
+    /// The home screen. No script of the game's runs here, so the scene itself lifts the fade the
+    /// screen before locked, and offers the one way on: "Select", the stage clear screen's own
+    /// handler (lock the fade and go to the select screen).
+    /// </summary>
+    static void Build_Home()
+    {
+        CameraFade.IsFadeLock = false;
+        var home = Go("Home");
+        var clear = home.AddComponent<UIStageClear>();
+        Button("Select", home, clear.OnSelect);
+    }
+
     // ------------------------------------------------------------------ Select (pyramid)
 
     /// <summary>

@@ -48,4 +48,16 @@ public class ScreenTests : PlayTest
         Tap("Back", "Stage01");
         Assert.Contains("[scene] Stage01", Seen);
     }
+
+    [Fact]
+    public void HomeLiftsTheFadeAndGoesOnToSelect()
+    {
+        Start("Stage01");
+        Tap(ClearStage01);
+        Tap("ClearHome");
+        Assert.Contains("[scene] Home", Seen);
+        Assert.False(CameraFade.IsActive);
+        Tap("Select");
+        Assert.Contains("[scene] Select", Seen);
+    }
 }
