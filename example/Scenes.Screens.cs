@@ -95,4 +95,39 @@ public static partial class Scenes
 
         Button("Home", obj, select.OnHome, true, -2.4f, 4.6f);
     }
+
+    // ------------------------------------------------------------------ StageSelect (grid)
+
+    /// <summary>
+    /// The grid select screen: the template button "Stage01", copied by the script for every
+    /// other stage scene, in a grid; and Home.
+    /// </summary>
+    static void Build_StageSelect()
+    {
+        var obj = Go("StageSelect");
+        obj.layer = UILayer;
+        var select = obj.AddComponent<UIStageSelect>();
+        var grid = Go("Grid", obj);
+        var layout = grid.AddComponent<UIGrid>();
+        layout.maxPerLine = 5;
+        layout.cellWidth = 1f;
+        layout.cellHeight = 1f;
+
+        var button = Button("Stage01", grid);
+        var level = button.gameObject.AddComponent<UISceneLevel>();
+        EventDelegate.Add(button.onClick, level.OnScene);
+        Set(level, "frame", Go("Frame", button.gameObject).AddComponent<UI2DSprite>());
+        Set(level, "number_labels", new List<UILabel>
+        {
+            Go("NumberLabel", button.gameObject).AddComponent<UILabel>(),
+            Go("LockLabel", button.gameObject).AddComponent<UILabel>(),
+        });
+        Set(level, "grayfilter", Go("GrayFilter", button.gameObject));
+        Set(level, "options", new List<GameObject> { Go("Clear", button.gameObject), Go("Star", button.gameObject) });
+
+        Set(select, "parent", grid);
+        Set(select, "stage01", level);
+        Set(select, "spriteloader", obj.AddComponent<SpriteAssetChange>());
+        Button("Home", obj, select.OnHome, true, -2.4f, 4.6f);
+    }
 }

@@ -50,6 +50,19 @@ public class ScreenTests : PlayTest
     }
 
     [Fact]
+    public void GridSelectLoadsAnOpenStageAndGoesHome()
+    {
+        Start("StageSelect");
+        Assert.Contains("[select] open 1; cleared none", Seen);
+        Tap("Stage01");
+        Assert.Contains("[scene] Stage01", Seen);
+
+        Start("StageSelect");
+        Tap("Home");
+        Assert.Contains("[scene] Home", Seen);
+    }
+
+    [Fact]
     public void HomeLiftsTheFadeAndGoesOnToSelect()
     {
         Start("Stage01");
