@@ -63,6 +63,16 @@ public class ScreenTests : PlayTest
     }
 
     [Fact]
+    public void ClearScreenMailsThenSelectShowsTheNextStageOpen()
+    {
+        Start("Stage01");
+        Tap(ClearStage01);
+        Tap("ClearMail", "ClearSelect");
+        Assert.Contains("[url] mailto:support@example.com?subject=%E3%82%B2", Seen);
+        Assert.Contains("[select] open 1 2; cleared 1", Seen);
+    }
+
+    [Fact]
     public void HomeLiftsTheFadeAndGoesOnToSelect()
     {
         Start("Stage01");
