@@ -83,4 +83,27 @@ public class ScreenTests : PlayTest
         Tap("Select");
         Assert.Contains("[scene] Select", Seen);
     }
+
+    [Fact]
+    public void MenuLocksTheRoomShowsTheHintPageAndGoesToSelect()
+    {
+        Start("Stage01");
+        Tap("Home");
+        var manager = BaseGameManager.Instance;
+        Assert.True(manager.GetBgObj.IsColl);
+        Assert.Null(Host.Find("Topbar"));
+        Assert.Contains("レクタングル", AdManager.Instance.Rectangles);
+
+        Tap("MenuHint", "MenuBack", "MenuAnswer");
+        Assert.Contains("[web view] hint/index.php?os=android&stage=1&adenable=adon&answer=on", Seen);
+        Assert.Contains("[web view] closed", Seen);
+        Assert.True(manager.GetUIManager.GetMenu.IsAnswewr);
+        Assert.Null(Host.Find("MenuAnswer"));
+
+        Tap("MenuBack");
+        Assert.Contains("[menu] closed", Seen);
+        Assert.False(manager.GetBgObj.IsColl);
+        Tap("Home", "MenuSelect");
+        Assert.Contains("[scene] Select", Seen);
+    }
 }
