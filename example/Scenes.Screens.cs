@@ -130,4 +130,30 @@ public static partial class Scenes
         Set(select, "spriteloader", obj.AddComponent<SpriteAssetChange>());
         Button("Home", obj, select.OnHome, true, -2.4f, 4.6f);
     }
+
+    // ------------------------------------------------------------------ Ending20
+
+    /// <summary>Ending 2.0: its script loads the UI scene, where the line is (UI_Ending20).</summary>
+    static void Build_Ending20()
+    {
+        Go("Ending20").AddComponent<Ending20>();
+    }
+
+    /// <summary>Ending 2.0's line and, 3 s later, the screen that takes any tap ("Display").</summary>
+    static void UI_Ending20(GameObject root)
+    {
+        var obj = Go("UIEnding20", root);
+        var ed = obj.AddComponent<UIEnding20>();
+        var serif = Go("Serif", obj, false);
+        Set(serif.AddComponent<UILabel>(), "_color", new Color(1, 1, 1, 0));
+        var tween = Tween<TweenAlpha>(serif, 1f);
+        tween.from = 0;
+        tween.to = 1;
+        var body = Go("Ending20Body", obj, false);
+        var display = Button("Display", body, ed.OnDisplay);
+        Set(ed, "body", body);
+        Set(ed, "serif", serif);
+        Set(ed, "serifs", tween);
+        Set(ed, "buttons", new List<Collider2D> { display.GetComponent<Collider2D>() });
+    }
 }

@@ -106,4 +106,12 @@ public class ScreenTests : PlayTest
         Tap("Home", "MenuSelect");
         Assert.Contains("[scene] Select", Seen);
     }
+
+    [Fact]
+    public void Ending20GoesToSelectOnAnyTap()
+    {
+        Start("Ending20");
+        Tap("Display");
+        Assert.Contains("[scene] Select", Seen);
+    }
 }
