@@ -156,4 +156,19 @@ public static partial class Scenes
         Set(ed, "serifs", tween);
         Set(ed, "buttons", new List<Collider2D> { display.GetComponent<Collider2D>() });
     }
+
+    // ------------------------------------------------------------------ Result
+
+    /// <summary>The result screen: Review / NotReview, Home, Select.</summary>
+    static void Build_Result()
+    {
+        var obj = Go("Result");
+        var result = obj.AddComponent<Result>();
+        var review = Go("ReviewButtons", obj);
+        Button("Review", review, result.OnReview, true, -1.5f, 0);
+        Button("NotReview", review, result.OnNotReview, true, 1.5f, 0);
+        Set(result, "review_buttons", review);
+        Button("Home", obj, result.OnHome, true, -1.5f, -2);
+        Button("Select", obj, result.OnSelect, true, 1.5f, -2);
+    }
 }

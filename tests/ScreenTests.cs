@@ -114,4 +114,20 @@ public class ScreenTests : PlayTest
         Tap("Display");
         Assert.Contains("[scene] Select", Seen);
     }
+
+    [Fact]
+    public void ResultRecordsReviewOrDecline()
+    {
+        Saved("reviewurl", "review/page");
+        Start("Result");
+        Tap("Review");
+        Assert.Equal(1, Pref("レビュー"));
+        Assert.Contains("[url] review/page", Seen);
+        Assert.Null(Host.Find("NotReview"));
+
+        Start("Result");
+        Tap("NotReview");
+        Assert.Equal(2, Pref("レビュー"));
+        Assert.Contains("[scene] Home", Seen);
+    }
 }
