@@ -130,4 +130,13 @@ public class ScreenTests : PlayTest
         Assert.Equal(2, Pref("レビュー"));
         Assert.Contains("[scene] Home", Seen);
     }
+
+    [Fact]
+    public void ResumeFromPauseShowsTheInterstitial()
+    {
+        Start("Stage01");
+        Host.Pause();
+        Assert.Contains("[ad] FullScreenAdShow", Seen);
+        Assert.Equal(1, AdInterstitial.Instance.Events.Count(e => e == "FullScreenAdShow"));
+    }
 }
