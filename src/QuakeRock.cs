@@ -30,7 +30,7 @@ public class QuakeRock : MonoBehaviour
 		SpriteRenderer rockrender = rock.GetComponent<SpriteRenderer>();
 		rockrender.enabled = false;
 		Collider2D rockcol = rock.GetComponent<Collider2D>();
-		rockrender.enabled = false;
+		rockcol.enabled = false;
 		fallflg = false;
 	}
 
@@ -47,7 +47,7 @@ public class QuakeRock : MonoBehaviour
 			SpriteRenderer rockrender = rock.GetComponent<SpriteRenderer>();
 			rockrender.enabled = true;
 			Collider2D rockcol = rock.GetComponent<Collider2D>();
-			rockrender.enabled = true;
+			rockcol.enabled = true;
 			StartCoroutine(IFallFlgChange());
 		}
 	}
@@ -62,7 +62,7 @@ public class QuakeRock : MonoBehaviour
 		SpriteRenderer rockrender = rock.GetComponent<SpriteRenderer>();
 		rockrender.enabled = false;
 		Collider2D rockcol = rock.GetComponent<Collider2D>();
-		rockrender.enabled = false;
+		rockcol.enabled = false;
 		fallflg = false;
 	}
 	
