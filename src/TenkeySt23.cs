@@ -2,24 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// ST23テンキー。3つのダイヤル（押している間の光りは同じキーの TenkeySt23Btn）。
-/// ダイヤルが 5-9-2 になった時だけ知らせる（TenkeySt16 などと同じ）。リストはいつも同じ物。
+/// ST23テンキー。3つのキー（名前が番号。押している間の光りは同じオブジェクトの TenkeySt23Btn）。
+/// 押した順に溜めて、押すたびに全部渡す。3つで間違いならステージがこのリストを消すので、リストはいつも同じ物。
 /// </summary>
 public class TenkeySt23 : MonoBehaviour
 {
-	[SerializeField]
-	private List<GameObject> text00 = new List<GameObject>();
-	[SerializeField]
-	private List<GameObject> text01 = new List<GameObject>();
-	[SerializeField]
-	private List<GameObject> text02 = new List<GameObject>();
-	/// <summary>
-	/// 各ダイヤルの表示中の番号。0から。
-	/// </summary>
-	int cnt00;
-	int cnt01;
-	int cnt02;
-	List<int> pushed = new List<int>();
+	List<int> pushes = new List<int>();
 	public St23Check st23check;
 
 	public void Init(St23Check check)
@@ -27,58 +15,23 @@ public class TenkeySt23 : MonoBehaviour
 		st23check = check;
 	}
 
-	public void OnBtn00()
+	/// <summary>
+	/// キータップ時
+	/// </summary>
+	public void OnKey(GameObject obj)
 	{
 		AudioController.Play("door_btn");
-		text00[cnt00].SetActive(false);
-		cnt00++;
-		// 最後の次は0に戻る
-		if (cnt00 >= text00.Count)
-		{
-			cnt00 = 0;
-		}
-		text00[cnt00].SetActive(true);
-		InputCheck();
-	}
 
-	public void OnBtn01()
-	{
-		AudioController.Play("door_btn");
-		text01[cnt01].SetActive(false);
-		cnt01++;
-		if (cnt01 >= text01.Count)
-		{
-			cnt01 = 0;
-		}
-		text01[cnt01].SetActive(true);
-		InputCheck();
-	}
+		int index = -1;
+		int.TryParse(obj.name, out index);
+		if (index == -1)
+			return;
 
-	public void OnBtn02()
-	{
-		AudioController.Play("door_btn");
-		text02[cnt02].SetActive(false);
-		cnt02++;
-		if (cnt02 >= text02.Count)
+		pushes.Add(index);
+		// 答え合わせ（ステージは3つ入った時に判定する）
+		if (st23check != null)
 		{
-			cnt02 = 0;
-		}
-		text02[cnt02].SetActive(true);
-		InputCheck();
-	}
-
-	private void InputCheck()
-	{
-		// 5-9-2 の時だけダイヤル順に [5, 9, 2] を渡す
-		if (cnt00 == 5 && cnt01 == 9 && cnt02 == 2)
-		{
-			pushed.Add(cnt00);
-			pushed.Add(cnt01);
-			pushed.Add(cnt02);
-			if (st23check != null)
-			{
-				st23check.Invoke(pushed);
-			}
+			st23check.Invoke(pushes);
 		}
 	}
 }

@@ -1,0 +1,35 @@
+using UnityEngine;
+using Xunit;
+
+public class Stage23Tests : PlayTest
+{
+    [Fact]
+    public void Keys592OpenTheDoor()
+    {
+        Start("Stage23");
+        Tap("鳥の置物", "鳥の置物台", "UpClose", "UpClose", "BackArrow", "部屋03扉", "クリアドア", "5", "9", "2");
+
+        Assert.Contains("[clear screen] stage 23 cleared", Seen);
+        Assert.Equal(1, Pref("ステージ23_クリア"));
+    }
+
+    [Fact]
+    public void AWrongThreeShowsTheErrorLampAndStartsAgain()
+    {
+        Start("Stage23");
+        Tap("クリアドア", "2", "5");
+        // The third key, watched before the lamp's second is over
+        var cam = BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>();
+        Vector3 p = cam.WorldToScreenPoint(Host.Find("9").transform.position);
+        EngineHost.QueueTouch(p, TouchPhase.Began);
+        EngineHost.Step();
+        EngineHost.QueueTouch(p, TouchPhase.Ended);
+        EngineHost.Step();
+        Assert.NotNull(Host.Find("テンキー間違い"));
+        Host.Settle();
+        Assert.Null(Host.Find("テンキー間違い"));
+
+        Tap("5", "9", "2");
+        Assert.Contains("[clear screen] stage 23 cleared", Seen);
+    }
+}
