@@ -18,18 +18,23 @@ public class Stage23Tests : PlayTest
     {
         Start("Stage23");
         Tap("クリアドア", "2", "5");
-        // The third key, watched before the lamp's second is over
-        var cam = BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>();
-        Vector3 p = cam.WorldToScreenPoint(Host.Find("9").transform.position);
-        EngineHost.QueueTouch(p, TouchPhase.Began);
-        EngineHost.Step();
-        EngineHost.QueueTouch(p, TouchPhase.Ended);
-        EngineHost.Step();
+        TapUnsettled("9");
         Assert.NotNull(Host.Find("テンキー間違い"));
         Host.Settle();
         Assert.Null(Host.Find("テンキー間違い"));
 
         Tap("5", "9", "2");
         Assert.Contains("[clear screen] stage 23 cleared", Seen);
+    }
+
+    /// <summary>Taps a close-up object without waiting after it, to see what shows for a moment.</summary>
+    internal static void TapUnsettled(string name)
+    {
+        var cam = BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>();
+        Vector3 p = cam.WorldToScreenPoint(Host.Find(name).transform.position);
+        EngineHost.QueueTouch(p, TouchPhase.Began);
+        EngineHost.Step();
+        EngineHost.QueueTouch(p, TouchPhase.Ended);
+        EngineHost.Step();
     }
 }
