@@ -126,6 +126,10 @@ public static partial class Scenes
         Button("ClearSelect", clearbody, clear.OnSelect, true, 0, -1);
         Button("ClearMail", clearbody, clear.OnMail, true, 1.5f, -1);
         Set(clear, "body", clearbody);
+
+        // A scene whose scripts look for their own UI under this "UI Root" (Ending, BadEnding...)
+        // adds it with a UI_<Scene>(GameObject root) in its part.
+        typeof(Scenes).GetMethod("UI_" + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { root });
     }
 
     static ButtonObj ButtonOf(UIButton button) => Set(new ButtonObj(), "button", button);

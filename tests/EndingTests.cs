@@ -1,0 +1,45 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EndingTests : PlayTest
+{
+    internal static float Alpha(string line) => Host.Find(line).GetComponent<UILabel>().alpha;
+
+    /// <summary>The scene stands for the title / select screen when no builder of its own is there.</summary>
+    static void Beside(string scene)
+    {
+        if (!Scenes.Names.Contains(scene)) EngineHost.RegisterScene(scene, () => CameraFade.IsFadeLock = false);
+    }
+
+    [Fact]
+    public void EndingLinesThenQuestionsThenMailAndReview()
+    {
+        PlayerPrefs.SetString("reviewurl", "review/page");
+        Start("ED");
+        Assert.Equal(1, Alpha("EDLine1"));
+        Tap("EDFrame");
+        Assert.Equal(0, Alpha("EDLine1"));
+        Assert.Equal(1, Alpha("EDLine2"));
+        Tap("EDFrame", "EDFrame");
+        Assert.Null(Host.Find("EDLine3"));
+        Tap("Page01Yes");
+        Assert.NotNull(Host.Find("EDPage02Yes"));
+        Tap("Page02No", "Mail", "Review");
+
+        Assert.Equal(new[] { "mailto:support@example.com?subject=" + PublicMethod.MyEscapeURL("ゲームの改善点など"), "review/page" }, EngineHost.OpenedURLs);
+    }
+
+    [Fact]
+    public void BadEndingLinesThenTitle()
+    {
+        Start("ED_BAD");
+        Beside("Home");
+        Tap("BADFrame", "BADFrame");
+        Assert.Equal(1, Alpha("BADLine3"));
+        Assert.Null(Host.Find("Title"));
+        Tap("BADFrame", "Title");
+
+        Assert.Contains("[scene] Home", Seen);
+    }
+}
