@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The parts no stage uses, in the Parts scenes (example/Scenes.Parts.cs).</summary>
+public class PartsTests : PlayTest
+{
+    /// <summary>"1*9 2" is key 1 nine times, then key 2.</summary>
+    static string[] Keys(string keys) => keys.Split(' ')
+        .SelectMany(k => k.Contains('*') ? Enumerable.Repeat(k.Split('*')[0], int.Parse(k.Split('*')[1])) : new[] { k }).ToArray();
+
+    /// <summary>One frame of a touch on the object, without waiting for the scene to settle.</summary>
+    static void Touch(string name, TouchPhase phase)
+    {
+        GameObject go = Host.Find(name);
+        var cameras = BaseGameManager.Instance.GetCameraCon;
+        Camera cam = (go.layer == Kit.UpLayer ? (Component)cameras.GetUpCamera : cameras.GetBgCamera).GetComponent<Camera>();
+        EngineHost.QueueTouch(cam.WorldToScreenPoint(go.transform.position), phase);
+        EngineHost.Step();
+    }
+
+    static void Press(string name)
+    {
+        Touch(name, TouchPhase.Began);
+        Touch(name, TouchPhase.Ended);
+    }
+
+    static bool Shown(string name) => Host.Find(name) != null;
+
+    static string LastSound => AudioController.Played.Last();
+
+    [Theory]
+    [InlineData("St11", "1*9 2*2 3*5 4")]
+    [InlineData("St15", "2 3*2 4*2 6*3")]
+    [InlineData("St17", "1*2 3*7 4*9 5*5")]
+    [InlineData("St20", "1 2 3 4 5 6 7 8 9")]
+    [InlineData("St23", "1*8 2*4 3*6")]
+    [InlineData("St24", "1 2*4 3*8 4*2")]
+    public void KeypadAnswerPlaysClearAndReportsTheResult(string keypad, string answer)
+    {
+        Start("Parts");
+        string[] keys = Keys(answer);
+        Tap(keypad);
+        Tap(keys[..^1]);
+        Assert.DoesNotContain("[result]", Seen);
+        Tap(keys[^1]);
+
+        Assert.Equal("Clear", LastSound);
+        Assert.Contains("[result] received", Seen);
+    }
+
+    [Theory]
+    [InlineData("St13", "テンキーSt13", "1*7", "4 1 2 3 6 5 8")]
+    [InlineData("St14", "テンキーSt14", "1*4", "4 2 1 3")]
+    [InlineData("St19", "テンキーSt19", "左 中 右", "右 中 左")]
+    [InlineData("Dolphin", "イルカSt16", "右*6", "左 左 右 右 左 右")]
+    public void WrongEntryShowsTheErrorHalfASecondWithKeysDeadThenStartsOver(string keypad, string closeup, string wrong, string answer)
+    {
+        Start("Parts");
+        string[] keys = Keys(wrong);
+        Tap(keypad);
+        Tap(keys[..^1]);
+        Press(keys[^1]);
+        Assert.Equal("Error", LastSound);
+
+        Press(keys[0]);
+        Assert.Equal("Error", LastSound);
+        EngineHost.Step(25);
+        Assert.True(Shown(closeup + "/エラー"));
+        EngineHost.Step(10);
+        Assert.False(Shown(closeup + "/エラー"));
+
+        Tap(Keys(answer));
+        Assert.Contains("[result] received", Seen);
+    }
+
+    [Fact]
+    public void BottleShipTakesHeldFlagsByColourAndGivesThemBackAfterAWrongOrder()
+    {
+        Start("Parts");
+        Tap("青旗", "UpClose", "緑旗", "UpClose", "赤旗", "UpClose", "黄旗", "UpClose", "BottleShip", "旗01", "旗02", "旗03");
+        Press("旗04");
+        Assert.True(Shown("ボトルシップSt12/エラー"));
+        Assert.Empty(BaseGameManager.Instance.GetItem.Items);
+        Host.Settle();
+        Assert.Equal(4, BaseGameManager.Instance.GetItem.Items.Count);
+
+        // blue goes first, then green, red, yellow: green, blue, yellow, red in slot order
+        Tap("旗02", "旗01", "旗04", "旗03");
+        Assert.Contains("[result] received", Seen);
+    }
+
+    [Fact]
+    public void PCFoldersOpenedInTheCodedOrderShowTheDisplay()
+    {
+        Start("Parts");
+        Tap("PCDisplay", "フォルダ01", "フォルダ02", "フォルダ03", "フォルダ04");
+        Assert.Equal("Error", LastSound);
+
+        Tap("フォルダ01", "フォルダ04", "フォルダ03", "フォルダ02");
+        Assert.Equal("Clear", LastSound);
+        Assert.True(Shown("PC画面St12/決まった画面"));
+    }
+
+    [Fact]
+    public void FlickedTileFollowingTheCodedPathReports()
+    {
+        Start("Parts");
+        Tap("Flick");
+        Vector3 start = Host.Find("タイル").transform.position;
+        void Flick(string moves)
+        {
+            foreach (string move in moves.Split(' ')) Assert.True(Host.Drag("タイル", "タイル", "タイル/" + move));
+        }
+
+        Flick("上 左 下 下 右 右");
+        Assert.Equal("Error", LastSound);
+        Assert.True(Vector3.Distance(start, Host.Find("タイル").transform.position) < 1e-4f);
+
+        Flick("下 左 上 上 右 下");
+        Assert.Contains("[result] received", Seen);
+    }
+
+    [Fact]
+    public void KeyLightIsOnWhileItsKeyIsHeld()
+    {
+        Start("Parts");
+        Tap("TenkeyBtn");
+        foreach (var (key, light) in new[] { ("A2", "TenkeySt23Btn/光1"), ("B4", "TenkeySt24Btn/光3") })
+        {
+            Touch(key, TouchPhase.Began);
+            Assert.True(Shown(light));
+            Touch(key, TouchPhase.Ended);
+            Assert.False(Shown(light));
+        }
+    }
+
+    [Fact]
+    public void DoorKeyPlaysUnlockTurnsThroughItsFramesThenCallsBack()
+    {
+        Start("Parts");
+        Tap("DoorKeys", "鍵穴", "DoorKeys", "鍵穴St03");
+        Assert.Equal(new[] { "unlock", "unlock" }, AudioController.Played);
+        Assert.Equal(2, Seen.Split("[close-up closed] ドアの鍵").Length - 1);
+
+        Tap("DoorKeys");
+        foreach (string key in new[] { "鍵穴", "鍵穴St03" })
+            Assert.Equal(new[] { false, false, true }, Enumerable.Range(0, 3).Select(i => Shown(key + "/鍵" + i)));
+        Assert.False(Shown("挿した鍵"));
+    }
+
+    [Fact]
+    public void MemoCardTurnsBetweenItsTwoFaces()
+    {
+        Start("Parts");
+        Tap("Memo", "05");
+        Assert.True(Shown("メモ05_0") && !Shown("メモ05_1"));
+        Tap("05");
+        Assert.True(!Shown("メモ05_0") && Shown("メモ05_1"));
+    }
+}
