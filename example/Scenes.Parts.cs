@@ -9,6 +9,7 @@ using EscapeSystem;
 using UI;
 using UnityEngine;
 using static Kit;
+using Ref = EscapeSystem.ObjReference;
 
 public static partial class Scenes
 {
@@ -197,5 +198,78 @@ public static partial class Scenes
             faces[1].SetActive(true);
             Set(memo, "text" + i.ToString("00"), faces);
         }
+    }
+
+    // ------------------------------------------------------------------ furniture tags and the escape door
+
+    static void Build_PartsRooms()
+    {
+        var s = NewStage<PartsManager>();
+        GameObject Room(string name, bool start = false) => s.View(s.Room(name, start), name, 0, start);
+        var living = Room("部屋", true);
+        var bedroom = Room("寝室");
+        var toilet = Room("トイレ");
+        var exit = Room("出口ドア");
+        foreach (string name in new[] { "玄関前", "玄関の扉", "テラススウィート", "ステージクリア" }) Room(name);
+
+        // Each method lists the tags its handlers forward that an ObjReference class registers; the
+        // others (テーブル, フクロウ, 宝箱, 宝箱の蓋, 脱出ドア) are no class's, so their taps only log.
+        var bg02 = s.Method<Bg02Method>("窓", "窓開け", "ソファ下", "スウィートルーム棚", "ベランダスウィート");
+        var bg03 = s.Method<Bg03Method>("絵画", "椅子", "椅子上げ", "玄関前移動", "絵画02", "絵画スウィートルーム");
+        var bg04 = s.Method<Bg04Method>("トイレ移動", "寝室移動", "スウィートルームベッド", "スウィートルームベッドめくり");
+        var bg05 = s.Method<Bg05Method>("ベッド", "左枕", "右枕", "左タオルケット", "右タオルケット", "PC机", "PCキーボード",
+            "サイドデスク", "サイドデスク上", "サイドデスク下", "ベッド02");
+        var bg06 = s.Method<Bg06Method>();
+        var bg07 = s.Method<Bg07Method>("玄関ドア");
+        var bg08 = s.Method<Bg08Method>("シンク", "トイレットペーパー", "トイレットペーパー上げ", "便器", "便器アップ01", "便器アップ02");
+        var bg09 = s.Method<Bg09Method>("出口ドア");
+        var bg10 = s.Method<Bg10Method>();
+        foreach (Type reference in new[] { typeof(Ref.Window), typeof(Ref.SofaUnder), typeof(Ref.ShelfSweet), typeof(Ref.VerandaSweet),
+            typeof(Ref.Art), typeof(Ref.Chair), typeof(Ref.EntranceFront), typeof(Ref.Art02), typeof(Ref.SweetArt), typeof(Ref.ToiletDoor),
+            typeof(Ref.BedRoomDoor), typeof(Ref.SweetBed), typeof(Ref.Bed), typeof(Ref.PcDesk), typeof(Ref.SideDesk), typeof(Ref.Bed02),
+            typeof(Ref.Entrance), typeof(Ref.Sink), typeof(Ref.ToiletPaper), typeof(Ref.Toilet), typeof(Ref.Entrance01) })
+            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(reference).Invoke(s.references, null);
+
+        // Furniture objects named after the handler their tap runs; the ones tapped in a close-up are in it.
+        void Handlers(GameObject where, BaseBgMethod method, params string[] names)
+        {
+            foreach (string name in names) Tappable(name, where, PartsCall(method, name));
+        }
+        void CloseUp(string uptag, BaseBgMethod method = null, params string[] handlers) => Handlers(s.CloseUp(uptag), method, handlers);
+
+        Handlers(living, bg02, "OnWindow", "OnSofaUnder", "OnShelfSweet", "OnVerandaSweet");
+        Handlers(living, bg03, "OnArt", "OnChair", "OnFrontEntrance", "OnTable", "OnArt02", "OnArtSweet");
+        Handlers(living, bg04, "OnToiletDoor", "OnBedRoomDoor");
+        Handlers(living, bg06, "OnOwl", "OnTreasureChest", "OnTreasureChestSwitch");
+        Handlers(living, bg07, "OnEntranceDoor");
+        Handlers(living, bg09, "OnEscapeDoorUp");
+        Handlers(bedroom, bg04, "OnSweetBed");
+        Handlers(bedroom, bg05, "OnBed", "OnPCDesk", "OnSideDesk", "OnBed02");
+        Handlers(toilet, bg08, "OnSink", "OnToiletPaper", "OnToilet");
+        Handlers(exit, bg10, "OnEscapeDoor");
+        CloseUp("窓閉め", bg02, "OnWindowOpen");
+        CloseUp("椅子", bg03, "OnChairUp");
+        CloseUp("ベッドスウィート", bg04, "OnSweetBedOpen");
+        CloseUp("ベッド", bg05, "OnPillowLeft", "OnPillowRight", "OnTowelLeft", "OnTowelRight");
+        CloseUp("PC", bg05, "OnPCKeyboard");
+        CloseUp("サイドデスク", bg05, "OnSideDeskTop", "OnSideDeskBottom");
+        CloseUp("トイレットペーパー", bg08, "OnToiletPaperUp");
+        CloseUp("便器", bg08, "OnToiletUp01", "OnToiletUp02");
+        foreach (string uptag in new[] { "窓開け", "ソファ下", "棚スウィート", "絵画", "椅子上げ", "絵画02", "絵画スウィート", "ベッドスウィート02",
+            "ベッド左枕を持ち上げ", "ベッド右枕を持ち上げ", "ベッド左タオルケットを持ち上げ", "ベッド右タオルケットを持ち上げ", "PCキーボード",
+            "サイドデスク上開け", "サイドデスク下開け", "ベッド02", "シンク", "トイレットペーパー上げ", "便器上げ01", "便器上げ02", "鍵穴スウィート" })
+            s.CloseUp(uptag);
+
+        // The escape door: its open clips end by telling it so; its key holes open close-ups, and
+        // turning the key sets it half open.
+        var door = Tappable("脱出ドア", exit, s.root.GetComponent<PartsManager>().OnClearDoor);
+        var animator = door.gameObject.AddComponent<Animator>();
+        animator.SetClip("ドア開く", 1f, new AnimationEventData(1f, "OpenAnimaFinished"));
+        animator.SetClip("途中からドア開く", 0.5f, new AnimationEventData(0.5f, "OpenAnimaFinished"));
+        animator.SetClip("半開き", 0.5f);
+        var escape = door.gameObject.AddComponent<Ref.EscapeDoor>();
+        Tappable("鍵穴", exit, escape.OnKeyUp);
+        Tappable("鍵穴スウィート", exit, escape.OnKeySweetUp);
+        Tappable("鍵を回す", s.CloseUp("鍵穴"), escape.SetHalfOpen);
     }
 }

@@ -158,4 +158,55 @@ public class PartsTests : PlayTest
         Tap("05");
         Assert.True(!Shown("メモ05_0") && Shown("メモ05_1"));
     }
+
+    [Fact]
+    public void FurnitureTapOpensTheCloseUpItsTagRegisters()
+    {
+        Start("PartsRooms");
+        Tap("OnArt", "UpClose", "OnChair", "OnChairUp", "UpClose");
+
+        Assert.Contains("[close-up] 絵画", Seen);
+        Assert.Contains("[close-up] 椅子上げ", Seen);
+        Assert.False(BaseGameManager.Instance.GetUpScreen.IsUp);
+    }
+
+    [Fact]
+    public void DoorTagMovesToItsRoomUnderAFadeLeavingOnlyTheBackArrow()
+    {
+        Start("PartsRooms");
+        Press("OnBedRoomDoor");
+        Assert.Equal("DoorOpen", LastSound);
+        Assert.True(CameraFade.IsActive);
+        Assert.Equal("部屋の部屋", BaseGameManager.Instance.GetBgObj.GetBgName);
+
+        Host.Settle();
+        Assert.Contains("[room] 寝室の寝室", Seen);
+        Assert.True(Shown("BackArrow") && !Shown("LeftArrow") && !Shown("RightArrow"));
+        Tap("OnBed");
+        Assert.Contains("[close-up] ベッド", Seen);
+    }
+
+    [Fact]
+    public void TagNoClassRegistersOnlyLogs()
+    {
+        Start("PartsRooms");
+        string before = Seen;
+        Tap("OnTable");
+
+        Assert.Equal(before, Seen);
+        Assert.Contains("[テーブル]が定義されてるクラスがないよ！！", EngineHost.Log);
+    }
+
+    [Fact]
+    public void EscapeDoorHalfOpensWithTheKeyAndTheEndOfItsOpenClipShowsTheClearScreen()
+    {
+        Start("PartsRooms");
+        Tap("OnEscapeDoorUp", "鍵穴", "鍵を回す", "UpClose");
+        var door = Host.Find("脱出ドア").GetComponent<Animator>();
+        Assert.Equal("半開き", door.CurrentState);
+
+        Tap("脱出ドア");
+        Assert.Equal("ドア開く", door.CurrentState);
+        Assert.Contains("[clear screen] stage 0 cleared", Seen);
+    }
 }
