@@ -6,8 +6,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EscapeSystem;
+using GameExtention;
 using UI;
 using UnityEngine;
+using UnityEngine.Events;
 using static Kit;
 using Ref = EscapeSystem.ObjReference;
 
@@ -271,5 +273,78 @@ public static partial class Scenes
         Tappable("鍵穴", exit, escape.OnKeyUp);
         Tappable("鍵穴スウィート", exit, escape.OnKeySweetUp);
         Tappable("鍵を回す", s.CloseUp("鍵穴"), escape.SetHalfOpen);
+    }
+
+    // ------------------------------------------------------------------ small parts
+
+    static void Build_PartsMisc()
+    {
+        var s = NewStage<PartsManager>();
+        var room = s.View(s.Room("部屋", true), "部屋", 0, true);
+
+        // A rock falling now and then, back up and hidden 2 s later.
+        var rock = Go("落石", Go("岩", room));
+        rock.AddComponent<SpriteRenderer>().sprite = new Sprite();
+        Tween<TweenPosition>(rock, 0.5f).to = new Vector3(0, -2, 0);
+        Set(rock.transform.parent.gameObject.AddComponent<QuakeRock>(), "rock", rock);
+
+        // Drug_ drags its object with the finger, 0.3 at most from where it lies, through the main
+        // camera (the room's); the points to drag over lie 0.2 apart to its right.
+        s.root.GetComponentInChildren<BgCamera>().gameObject.tag = "MainCamera";
+        var drag = Tappable("ドラッグ", room);
+        var drug = drag.gameObject.AddComponent<Drug_>();
+        drag.ondown.Add(new EventDelegate(drug.OnPress));
+        drag.onmove.Add(new EventDelegate(drug.OnDrag));
+        Vector3 at = drag.transform.localPosition;
+        drug.limit_on = true;
+        drug.limit_min = new Vector2(at.x - 0.3f, at.y - 0.3f);
+        drug.limit_max = new Vector2(at.x + 0.3f, at.y + 0.3f);
+        for (int i = 1; i <= 3; i++) Go("ドラッグ先" + i, room).transform.position = drag.transform.position + new Vector3(0.2f * i, 0, 0);
+
+        // Opantsu turns its pointer Rota to the finger while it is held on Col (in a close-up, seen
+        // through the UpCamera).
+        Tappable("Opantsu", room, () => BaseGameManager.Instance.GetUpScreen.Show("ポインター"));
+        var pointer = Go("Opantsu", s.CloseUp("ポインター"));
+        pointer.AddComponent<Opantsu>();
+        var col = Go("Col", pointer);
+        col.transform.position = UpCentre;
+        col.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+        Go("Rota", pointer).transform.position = UpCentre + new Vector3(0, -3, 0);
+
+        // Labels: the frame rate every 0.5 s, and a label copying another's text once.
+        var fps = Go("FPS", room);
+        Set(fps.AddComponent<FPSCheck>(), "_label", fps.AddComponent<UILabel>());
+        var copybase = Set(Go("ラベル元", room).AddComponent<UILabel>(), "_text", "写される文");
+        var copy = Go("ラベル写し", room);
+        Set(Set(copy.AddComponent<UILabelCopy>(), "label", copy.AddComponent<UILabel>()), "copybase", copybase);
+
+        // A sprite put on its sorting layer and order.
+        var sorted = Go("並び順", room);
+        sorted.AddComponent<SpriteRenderer>();
+        Set(Set(sorted.AddComponent<SortingLayer>(), "layerName", "Front"), "orderInLayer", 3);
+
+        // Parts run by their events: a sprite hidden, renderers faded (hidden ones too), listeners
+        // called at the end of a clip, a string sent on.
+        var picture = Go("消える絵", room).AddComponent<SpriteRenderer>();
+        var hider = Go("消し役", room).AddComponent<GameObjInActive>();
+        Tappable("消す", room, () => hider.Execute(picture));
+        var faded = Go("半透明", room);
+        var renderers = faded.AddComponent<RenderersData>();
+        Go("半透明の絵", faded).AddComponent<SpriteRenderer>();
+        Go("隠れた絵", faded, false).AddComponent<SpriteRenderer>();
+        Tappable("薄くする", room, () => renderers.SetMaterialAlpha(0.5f));
+        var musicbox = Tappable("オルゴール", room);
+        var clip = musicbox.gameObject.AddComponent<Animator>();
+        clip.SetClip("play", 0.5f, new AnimationEventData(0.5f, "Execute"));
+        Set(musicbox.gameObject.AddComponent<AddEventSystem>(), "addevent", new UnityEvent());
+        musicbox.onclick.Add(new EventDelegate(() => clip.Play("play")));
+        Go("送り手", room).AddComponent<SenderSystem>();
+
+        // A cloud (one tenth of a unit wide) that drifts left once something starts it.
+        var cloud = Go("雲", room);
+        cloud.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+        var cloudsprite = cloud.AddComponent<SpriteRenderer>();
+        cloudsprite.sprite = new Sprite();
+        Set(cloud.AddComponent<EffectCloud>(), "renderer", cloudsprite);
     }
 }

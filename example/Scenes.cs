@@ -92,6 +92,17 @@ public static partial class Scenes
         var web = Go("HintWebView", menuobj).AddComponent<NGUIWebview>();
         Set(web, "pageurl", "hint/index.php");
         Set(menu, "hintwebview", web);
+        var hint = Go("HintView", menubody);
+        var hintview = hint.AddComponent<UIHintView>();
+        var hintscroll = Go("HintScroll", hint);
+        Set(hintscroll.AddComponent<UIPanel>(), "_clipsize", new Vector2(300, 64));
+        Set(hintview, "scrollview", hintscroll.AddComponent<UIScrollView>());
+        Set(hintview, "center", hintscroll.AddComponent<UICenterOnChild>());
+        Set(hintview, "textlabel", Go("HintText", hintscroll).AddComponent<UILabel>());
+        Set(hintview, "body", Go("HintBody", hint));
+        Set(hintview, "editor_button", Button("HintEditor", hint));
+        Set(hintview, "hinttextdl", hint.AddComponent<HintTextDL>());
+        Set(menu, "hintview", hintview);
         var hintclose = Go("HintClose", menuobj, false);
         Button("HintCloseButton", hintclose, menu.OnHintClose, true, 0, -2);
         Set(menu, "hintclose", hintclose);

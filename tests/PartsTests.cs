@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using EscapeSystem;
+using GameExtention;
 using UnityEngine;
 using Xunit;
 
@@ -208,5 +211,129 @@ public class PartsTests : PlayTest
         Tap("脱出ドア");
         Assert.Equal("ドア開く", door.CurrentState);
         Assert.Contains("[clear screen] stage 0 cleared", Seen);
+    }
+
+    [Fact]
+    public void QuakeRockFallsNowAndThenAndIsBackUpHidden2sLater()
+    {
+        Start("PartsMisc");
+        GameObject rock = Host.Find("落石");
+        var render = rock.GetComponent<SpriteRenderer>();
+        var tween = rock.GetComponent<TweenPosition>();
+        Assert.True(EngineHost.StepUntil(() => !render.enabled, 200));
+        Assert.True(EngineHost.StepUntil(() => render.enabled, 600));
+        Assert.True(tween.enabled);
+
+        EngineHost.Step(119);
+        Assert.True(render.enabled);
+        EngineHost.Step(2);
+        Assert.False(render.enabled);
+        Assert.True(Vector3.Distance(tween.from, rock.transform.localPosition) < 1e-5f);
+    }
+
+    [Fact]
+    public void DraggedObjectAndPointerFollowTheFinger()
+    {
+        Start("PartsMisc");
+        Vector3 start = Host.Find("ドラッグ").transform.position;
+        Assert.True(Host.Drag("ドラッグ", "ドラッグ先1", "ドラッグ先2", "ドラッグ先3", "ドラッグ先3"));
+        Assert.True(Vector3.Distance(start + new Vector3(0.3f, 0, 0), Host.Find("ドラッグ").transform.position) < 1e-4f);
+
+        Tap("Opantsu");
+        Transform rota = Host.Find("Rota").transform;
+        Assert.Equal(Vector3.zero, rota.eulerAngles);
+        Assert.True(Host.Hold("Col", 3));
+        Assert.NotEqual(Vector3.zero, rota.eulerAngles);
+    }
+
+    [Fact]
+    public void JoyStickGivesTheAxisOfTheFingerEachFrameItIsHeld()
+    {
+        Start("PartsMisc");
+        var joystick = BaseGameManager.Instance.GetUIManager.ToolBar.Bottombar.JoyStick;
+        var axes = new List<Vector2>();
+        joystick.IsActive = true;
+        joystick.JoyStickEvent = axes.Add;
+        joystick.JoyStickDown();
+        // half the reach (0.35 of the 200 high ground) to the right
+        Camera cam = BaseGameManager.Instance.GetUIManager.GetUICamera.cachedCamera;
+        Vector3 finger = cam.WorldToScreenPoint(joystick.transform.position + new Vector3(35, 0, 0));
+        for (int i = 0; i < 3; i++)
+        {
+            EngineHost.QueueTouch(finger, TouchPhase.Moved);
+            EngineHost.Step();
+        }
+        Assert.Equal(3, axes.Count);
+        Assert.True(Vector3.Distance(new Vector2(0.5f, 0), joystick.Axis) < 1e-4f);
+
+        joystick.JoyStickUp();
+        EngineHost.Step(2);
+        Assert.Equal(3, axes.Count);
+        Assert.Equal(Vector3.zero, joystick.JoyStickInfo.localPosition);
+    }
+
+    [Fact]
+    public void LabelsAndSortingSetThemselvesUp()
+    {
+        Start("PartsMisc");
+
+        Assert.Equal("60.00", Host.Find("FPS").GetComponent<UILabel>().text);
+        Assert.Equal("写される文", Host.Find("ラベル写し").GetComponent<UILabel>().text);
+        Assert.False(Host.Find("ラベル写し").GetComponent<UILabelCopy>().enabled);
+        var sorted = Host.Find("並び順").GetComponent<SpriteRenderer>();
+        Assert.Equal(("Front", 3), (sorted.sortingLayerName, sorted.sortingOrder));
+    }
+
+    [Fact]
+    public void PartsRunByTheirEventsDoTheirJob()
+    {
+        Start("PartsMisc");
+        var called = new List<string>();
+        var listeners = Host.Find("オルゴール").GetComponent<AddEventSystem>();
+        UnityEngine.Events.UnityAction first = () => called.Add("first");
+        listeners.AddEvent(first);
+        listeners.AddEvent(() => called.Add("second"));
+        listeners.RemoveEvent(first);
+        var sender = Host.Find("送り手").GetComponent<SenderSystem>();
+        sender.AddEvent(v => called.Add("replaced " + v));
+        sender.AddEvent(v => called.Add("sent " + v));
+        Tap("消す", "薄くする", "オルゴール");
+        sender.OnStartEvent("文");
+
+        Assert.False(Shown("消える絵"));
+        Assert.All(Host.Find("半透明").GetComponentsInChildren<SpriteRenderer>(true), r => Assert.Equal(0.5f, r.material.color.a));
+        Assert.Equal(new[] { "second", "sent 文" }, called);
+    }
+
+    [Fact]
+    public void CloudDriftsLeftAndStartsAgainPastTheRightEdge()
+    {
+        Start("PartsMisc");
+        var cloud = Host.Find("雲").GetComponent<EffectCloud>();
+        int passes = 0;
+        cloud.Init(cloud.transform.parent, new Rect(0, 0, 0.2f, 0.2f), c => passes++);
+        float x = cloud.LocalPosition.x;
+        EngineHost.Step(5);
+        Assert.True(cloud.LocalPosition.x < x);
+
+        Assert.True(EngineHost.StepUntil(() => passes == 1, 600));
+        Assert.True(cloud.LocalPosition.x > 0.2f);
+    }
+
+    [Fact]
+    public void HintViewStartedByTheMenuCentresShortHintsAndPinsLongOnesToTheTop()
+    {
+        Start("Stage01");
+        var view = (UI.UIHintView)Kit.Get(BaseGameManager.Instance.GetUIManager.GetMenu, "hintview");
+        Assert.False(view.IsActive || ((UIButton)Kit.Get(view, "editor_button")).gameObject.activeSelf);
+        var texts = (HintTextDL)Kit.Get(view, "hinttextdl");
+        texts.SetData("短い", "一行");
+        texts.SetData("長い", "一\n二\n三\n四\n五");
+        var scroll = (UIScrollView)Kit.Get(view, "scrollview");
+
+        view.TextUpdate("短い");
+        Assert.Equal(("一行", UIWidget.Pivot.Center), (view.Text, scroll.contentPivot));
+        view.TextUpdate("長い");
+        Assert.Equal(UIWidget.Pivot.Top, scroll.contentPivot);
     }
 }

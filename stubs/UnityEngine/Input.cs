@@ -36,7 +36,10 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>Touches queued by the host (EngineHost.QueueTouch); the mouse is never pressed.</summary>
+    /// <summary>
+    /// Touches queued by the host (EngineHost.QueueTouch). The mouse follows the first touch, as on a
+    /// touch device (pressed while it lasts; the position stays where it last was).
+    /// </summary>
     public class Input
     {
         public static Touch[] touches
@@ -54,24 +57,35 @@ namespace UnityEngine
             return Engine.touches[index];
         }
 
+        static Vector2 mouse;
+
         public static Vector3 mousePosition
         {
-            get { return Vector3.zero; }
+            get
+            {
+                if (Engine.touches.Length > 0) mouse = Engine.touches[0].position;
+                return mouse;
+            }
         }
 
         public static bool GetMouseButton(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Began, TouchPhase.Moved, TouchPhase.Stationary);
         }
 
         public static bool GetMouseButtonDown(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Began);
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Ended);
+        }
+
+        static bool MousePhase(int button, params TouchPhase[] phases)
+        {
+            return button == 0 && Engine.touches.Length > 0 && System.Array.IndexOf(phases, Engine.touches[0].phase) >= 0;
         }
     }
 }
