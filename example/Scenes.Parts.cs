@@ -282,9 +282,12 @@ public static partial class Scenes
         var s = NewStage<PartsManager>();
         var room = s.View(s.Room("部屋", true), "部屋", 0, true);
 
-        // A rock falling now and then, back up and hidden 2 s later.
+        // A rock falling now and then, back up and hidden 2 s later (at the top right, clear of the
+        // objects tapped).
         var rock = Go("落石", Go("岩", room));
+        rock.transform.parent.localPosition = new Vector3(2.6f, 4.3f, 0);
         rock.AddComponent<SpriteRenderer>().sprite = new Sprite();
+        rock.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
         Tween<TweenPosition>(rock, 0.5f).to = new Vector3(0, -2, 0);
         Set(rock.transform.parent.gameObject.AddComponent<QuakeRock>(), "rock", rock);
 

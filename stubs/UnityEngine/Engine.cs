@@ -45,6 +45,7 @@ namespace UnityEngine
         internal static int screenwidth = 1080;
         internal static int screenheight = 1920;
         internal static Touch[] touches = new Touch[0];
+        internal static Vector3 mouseposition;
         internal static readonly List<Touch> queuedtouches = new List<Touch>();
         internal static readonly Dictionary<int, string> layernames = new Dictionary<int, string> { { 0, "Default" }, { 5, "UI" } };
 
@@ -78,6 +79,7 @@ namespace UnityEngine
             screenwidth = 1080;
             screenheight = 1920;
             touches = new Touch[0];
+            mouseposition = Vector3.zero;
             queuedtouches.Clear();
         }
 
@@ -88,6 +90,7 @@ namespace UnityEngine
             frame++;
             time = frame * (double)EngineHost.DeltaTime;
             touches = queuedtouches.ToArray();
+            if (touches.Length > 0) mouseposition = touches[0].position;
             queuedtouches.Clear();
             inframe = true;
             try

@@ -37,8 +37,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Touches queued by the host (EngineHost.QueueTouch). The mouse follows the first touch, as on a
-    /// touch device (pressed while it lasts; the position stays where it last was).
+    /// Touches queued by the host (EngineHost.QueueTouch); the mouse follows the first touch (as a
+    /// touch device simulates the mouse): pressed while it lasts, its position kept after release.
     /// </summary>
     public class Input
     {
@@ -57,15 +57,9 @@ namespace UnityEngine
             return Engine.touches[index];
         }
 
-        static Vector2 mouse;
-
         public static Vector3 mousePosition
         {
-            get
-            {
-                if (Engine.touches.Length > 0) mouse = Engine.touches[0].position;
-                return mouse;
-            }
+            get { return Engine.mouseposition; }
         }
 
         public static bool GetMouseButton(int button)
