@@ -1,6 +1,6 @@
-// The scenes of the parts no stage uses: the keypads and widgets that judge their own input, the
-// small parts (Parts, PartsMisc), and the room-furniture tag routing with the escape door
-// (PartsRooms). Each is held by a stage skeleton whose manager shows what reaches it.
+// The scenes of the parts no stage uses: the keypads and widgets that judge their own input
+// (Parts), the room-furniture tag routing with the escape door (PartsRooms) and the small parts
+// (PartsMisc). Each is held by a stage skeleton whose manager shows what reaches it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,8 +16,8 @@ using Ref = EscapeSystem.ObjReference;
 public static partial class Scenes
 {
     /// <summary>
-    /// The stage manager of the parts scenes. They are no stages (their names carry no stage
-    /// number), so the menu, whose Init shows the playing stage's marker, is left out of them.
+    /// The stage manager of the parts scenes. They are no stages: their names carry no stage number,
+    /// and the menu's Init shows the marker stages[number - 1], so the menu is left out of them.
     /// ReceiveResult, empty in the game's base, prints that a result came in.
     /// </summary>
     public class PartsManager : BaseGameManager
