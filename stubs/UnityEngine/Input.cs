@@ -37,8 +37,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Touches queued by the host (EngineHost.QueueTouch); the mouse is never pressed, its position
-    /// follows the first touch (as a touch device simulates the mouse).
+    /// Touches queued by the host (EngineHost.QueueTouch); the mouse follows the first touch (as a
+    /// touch device simulates the mouse): pressed while it lasts, its position kept after release.
     /// </summary>
     public class Input
     {
@@ -64,17 +64,22 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Began, TouchPhase.Moved, TouchPhase.Stationary);
         }
 
         public static bool GetMouseButtonDown(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Began);
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return false;
+            return MousePhase(button, TouchPhase.Ended);
+        }
+
+        static bool MousePhase(int button, params TouchPhase[] phases)
+        {
+            return button == 0 && Engine.touches.Length > 0 && System.Array.IndexOf(phases, Engine.touches[0].phase) >= 0;
         }
     }
 }
