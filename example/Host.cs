@@ -56,11 +56,14 @@ public static class Host
         }
     }
 
-    /// <summary>The stage holds input locked (EventLock) for a sequence, before its clear screen: the player waits.</summary>
+    /// <summary>
+    /// The stage holds input locked (EventLock) for a sequence, before its clear screen and not
+    /// for the player's own menu: the player waits.
+    /// </summary>
     static bool Locked()
     {
         var m = BaseGameManager.Instance;
-        if (m == null || !m.IsInit || ((GameObject)Kit.Get(m.GetUIManager.GetStageClear, "body")).activeSelf) return false;
+        if (m == null || !m.IsInit || m.GetUIManager.GetMenu.IsActive || ((GameObject)Kit.Get(m.GetUIManager.GetStageClear, "body")).activeSelf) return false;
         return m.GetUpScreen.IsUp ? m.GetUpScreen.IsColl : m.GetBgObj.IsColl;
     }
 
