@@ -70,9 +70,10 @@ public static class Host
     /// <summary>
     /// Taps the object with that name (or path ending "parent/name"): a room or close-up object by a
     /// touch at its screen point, a UI button by its click. "item:TAG" taps the item box slot holding
-    /// that item. Returns false (and says so) when no such object can be tapped now.
+    /// that item. Returns false (and says so) when no such object can be tapped now. Without settle,
+    /// it returns right after the tap's frames, to see what shows for a moment.
     /// </summary>
-    public static bool Tap(string name)
+    public static bool Tap(string name, bool settle = true)
     {
         GameObject go = Find(name);
         if (go == null)
@@ -93,7 +94,7 @@ public static class Host
             EngineHost.QueueTouch(point, TouchPhase.Ended);
             EngineHost.Step();
         }
-        Settle();
+        if (settle) Settle();
         return true;
     }
 

@@ -226,11 +226,12 @@ public static partial class Scenes
         var bg08 = s.Method<Bg08Method>("シンク", "トイレットペーパー", "トイレットペーパー上げ", "便器", "便器アップ01", "便器アップ02");
         var bg09 = s.Method<Bg09Method>("出口ドア");
         var bg10 = s.Method<Bg10Method>();
+        var references = Go("ObjReference", s.root);
         foreach (Type reference in new[] { typeof(Ref.Window), typeof(Ref.SofaUnder), typeof(Ref.ShelfSweet), typeof(Ref.VerandaSweet),
             typeof(Ref.Art), typeof(Ref.Chair), typeof(Ref.EntranceFront), typeof(Ref.Art02), typeof(Ref.SweetArt), typeof(Ref.ToiletDoor),
             typeof(Ref.BedRoomDoor), typeof(Ref.SweetBed), typeof(Ref.Bed), typeof(Ref.PcDesk), typeof(Ref.SideDesk), typeof(Ref.Bed02),
             typeof(Ref.Entrance), typeof(Ref.Sink), typeof(Ref.ToiletPaper), typeof(Ref.Toilet), typeof(Ref.Entrance01) })
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(reference).Invoke(s.references, null);
+            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(reference).Invoke(references, null);
 
         // Furniture objects named after the handler their tap runs; the ones tapped in a close-up are in it.
         void Handlers(GameObject where, BaseBgMethod method, params string[] names)

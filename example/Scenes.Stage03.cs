@@ -42,9 +42,7 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++)
         {
             var part = Tappable(i.ToString(), statue.gameObject, null, true, view.transform);
-            var tween = Tween<TweenPosition>(part.gameObject, 0.5f);
-            tween.from = part.transform.localPosition;
-            tween.to = tween.from + new Vector3(0, 0.3f, 0);
+            var tween = Slide(part, 0.5f, 0, 0.3f);
             tweens.Add(tween);
             GameObject partobj = part.gameObject;
             part.onclick.Add(new EventDelegate(() => statue.OnStatue(partobj)));

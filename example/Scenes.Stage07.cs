@@ -35,15 +35,6 @@ public static partial class Scenes
         return views;
     }
 
-    /// <summary>A TweenPosition the code plays: from where the object stands, moved by (dx, dy).</summary>
-    static TweenPosition St07Slide(Component obj, float duration, float dx, float dy)
-    {
-        var tween = Tween<TweenPosition>(obj.gameObject, duration);
-        tween.from = obj.transform.localPosition;
-        tween.to = tween.from + new Vector3(dx, dy, 0);
-        return tween;
-    }
-
     static void Build_Stage07()
     {
         var s = NewStage<GameStage07>();
@@ -59,18 +50,18 @@ public static partial class Scenes
         // 左部屋01: the statue with its mouth and water, the drain, the keypad, the jar
         var left = v["左部屋01"];
         Tappable("石像St07", left, stage.OnStatueSt07);
-        St07Slide(Prop("石像口", left), 1f, 0, -0.3f);
+        Slide(Prop("石像口", left), 1f, 0, -0.3f);
         Prop("水", left, false).gameObject.AddComponent<Animator>().SetClip("move", 1f);
         Tappable("下水", left, stage.OnSewer);
         Prop("瓶置き", left, false);
         Tappable("テンキー", left, stage.OnTenkeySt07);
-        St07Slide(Tappable("水瓶", left, stage.OnWaterPodLeft, false), 2.5f, -0.5f, 0);
+        Slide(Tappable("水瓶", left, stage.OnWaterPodLeft, false), 2.5f, -0.5f, 0);
         Tappable("床絵St07", left, stage.OnFloorPicSt07);
 
         // 中央部屋01: the jar seen from here, the cat, the pot switch, the side door
         var centre = v["中央部屋01"];
-        St07Slide(Tappable("水瓶右St07", centre, stage.OnWaterPodRight, false), 2.5f, 0.5f, 0);
-        St07Slide(Prop("猫St07", centre), 1f, 0, 1);
+        Slide(Tappable("水瓶右St07", centre, stage.OnWaterPodRight, false), 2.5f, 0.5f, 0);
+        Slide(Prop("猫St07", centre), 1f, 0, 1);
         Tappable("スイッチSt07", centre, stage.OnSwitch);
         Tappable("空瓶スイッチSt07", centre, stage.OnPod, false);
         Tappable("右部屋01への扉", centre, stage.OnRightDoor);
@@ -80,7 +71,7 @@ public static partial class Scenes
         Tappable("部屋01への扉", v["右部屋01"], stage.OnLeftDoor);
 
         var statue = s.CloseUp("石像St07");
-        St07Slide(Prop("像口", statue), 1f, 0, -0.3f);
+        Slide(Prop("像口", statue), 1f, 0, -0.3f);
         Prop("像水", statue, false).gameObject.AddComponent<Animator>().SetClip("move", 1f);
 
         // The keypad: three dials, each showing one of three symbols

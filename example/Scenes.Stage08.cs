@@ -15,8 +15,8 @@ public static partial class Scenes
 
         // Room 01 as stage 7 left it: the jar (now toggled by OnPod) and the cat by the side door
         Tappable("部屋01への扉", v["単独部屋01"], stage.OnRoom02Door);
-        St07Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
-        St07Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
+        Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
+        Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
         Tappable("右部屋01への扉", v["中央部屋01"], stage.OnRoom02RightDoor);
         Tappable("部屋01への扉", v["右部屋01"], stage.OnRoom02Door);
         Tappable("部屋02への扉", v["右部屋01"], stage.OnRoom03Door);
@@ -24,7 +24,7 @@ public static partial class Scenes
         // 左部屋02: the statue (its head falls), the roped box, the knife's glint
         var left = v["左部屋02"];
         var statue = Tappable("石像St08", left, stage.OnStatueSt08);
-        St07Slide(statue, 0.6f, 0, -1);
+        Slide(statue, 0.6f, 0, -1);
         Tween<TweenRotation>(statue.gameObject, 0.6f).to = new Vector3(0, 0, 90);
         Prop("石像落ちSt08", left, false);
         Tappable("箱ロープSt08", left, stage.OnBox);
@@ -65,7 +65,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St08");
         Tappable("箱", open, stage.OnUpBoxOpen);
         Tappable("アイテムロープSt08", open, stage.OnRope, false);
-        St07Slide(Tappable("アイテム刃St08", open, stage.OnRod), 0.5f, 0, 0.3f);
+        Slide(Tappable("アイテム刃St08", open, stage.OnRod), 0.5f, 0, 0.3f);
 
         Tappable("ロープ", s.CloseUp("アイテムロープSt08"), stage.OnUpItemRope);
         Tappable("棒と刃", s.CloseUp("アイテム刃St08"), stage.OnUpItemRod);

@@ -15,8 +15,8 @@ public static partial class Scenes
 
         // The way back through the pyramid (jar and cat as in stage 8)
         Tappable("部屋01への扉", v["単独部屋01"], stage.OnRoom02Door);
-        St07Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
-        St07Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
+        Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
+        Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
         Tappable("右部屋01への扉", v["中央部屋01"], stage.OnRoom02RightDoor);
         Tappable("部屋01への扉", v["右部屋01"], stage.OnRoom02Door);
         Tappable("部屋02への扉", v["右部屋01"], stage.OnRoom03Door);
@@ -53,7 +53,7 @@ public static partial class Scenes
 
         var open = s.CloseUp("箱開St09");
         Tappable("箱", open, stage.OnUpOpenBox);
-        St07Slide(Tappable("アイテム蛇St09", open, stage.OnSnake), 0.5f, 0, 0.3f);
+        Slide(Tappable("アイテム蛇St09", open, stage.OnSnake), 0.5f, 0, 0.3f);
 
         // The snake: three parts, each turned through four directions
         var item = s.CloseUp("アイテム蛇St09");

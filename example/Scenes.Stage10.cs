@@ -18,7 +18,7 @@ public static partial class Scenes
         var clearroom = v["単独部屋04"];
         var pots = new EventDelegate.Callback[] { stage.OnHide01, stage.OnHide02, stage.OnHide03, stage.OnHide04 };
         for (int i = 0; i < 4; i++)
-            St07Slide(Tappable("ツボ0" + i, clearroom, pots[i]), 0.5f, 0.5f, 0);
+            Slide(Tappable("ツボ0" + i, clearroom, pots[i]), 0.5f, 0.5f, 0);
         Tappable("アイテムジェム", clearroom, stage.OnJem);
         Tappable("砂山", clearroom, stage.OnSnad);
         Tappable("コレクション02", clearroom, stage.OnCollection, false);
@@ -40,8 +40,8 @@ public static partial class Scenes
 
         // 中央部屋01: the jar that reflects the light onto the floor picture, the cat, the side door
         var centre = v["中央部屋01"];
-        St07Slide(Tappable("水瓶右St07", centre, stage.OnPod), 1f, 0.5f, 0);
-        St07Slide(Prop("猫St07", centre), 1f, 0, -1);
+        Slide(Tappable("水瓶右St07", centre, stage.OnPod), 1f, 0.5f, 0);
+        Slide(Prop("猫St07", centre), 1f, 0, -1);
         Prop("光右St10", centre, false);
         Prop("光反射なしSt10", centre, false);
         Tappable("床絵St10", centre, stage.OnFloorPicSt10);
@@ -59,6 +59,6 @@ public static partial class Scenes
         Tappable("床絵", pic, stage.OnUpFloorPicSt10);
         Prop("床絵光St10", pic, false);
         var dug = Prop("床絵掘りSt10", pic, false);
-        St07Slide(Tappable("床絵扉St10", dug.gameObject, stage.OnPicLid, true, pic.transform), 1f, 0.5f, 0);
+        Slide(Tappable("床絵扉St10", dug.gameObject, stage.OnPicLid, true, pic.transform), 1f, 0.5f, 0);
     }
 }

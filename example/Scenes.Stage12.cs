@@ -38,9 +38,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St12");
         Tappable("箱の蓋", open, stage.OnOpenBox);
         var ank = Tappable("アイテムアンクSt12", open, stage.OnAnk);
-        var slide = Tween<TweenPosition>(ank.gameObject, 0.5f);
-        slide.from = ank.transform.localPosition;
-        slide.to = ank.transform.localPosition + new Vector3(0, -0.3f, 0);
+        Slide(ank, 0.5f, 0, -0.3f);
 
         s.CloseUp("アイテムメモSt12");
         var anktop = Tappable("アンク上部", s.CloseUp("アイテムアンクSt12"), stage.OnUpAnk);

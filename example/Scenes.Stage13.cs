@@ -43,9 +43,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St13");
         Tappable("箱の蓋", open, stage.OnBoxOpen);
         var ax = Tappable("アイテム斧St13", open, stage.OnAx);
-        var slide = Tween<TweenPosition>(ax.gameObject, 0.5f);
-        slide.from = ax.transform.localPosition;
-        slide.to = ax.transform.localPosition + new Vector3(0, -0.3f, 0);
+        Slide(ax, 0.5f, 0, -0.3f);
 
         s.CloseUp("アイテム斧St13");
         s.CloseUp("アイテム丸太St13");

@@ -20,9 +20,7 @@ public static partial class Scenes
         Tappable("アイテムナイフSt15", view, stage.OnKnife);
         Tappable("ロープオブジェクトSt15", view, stage.OnRope);
         var bag = Tappable("アイテム袋St15", view, stage.OnBag);
-        var drop = Tween<TweenPosition>(bag.gameObject, 1f);
-        drop.from = bag.transform.localPosition;
-        drop.to = bag.transform.localPosition + new Vector3(0, -0.3f, 0);
+        Slide(bag, 1f, 0, -0.3f);
         Tappable("壁画", view, stage.OnSt12Pic);
         Tappable("聖火台", view, stage.OnBonFire);
         Tappable("箱St15", view, stage.OnBox);
@@ -44,9 +42,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St15");
         Tappable("箱の蓋", open, stage.OnUpBoxOpen);
         var oil = Tappable("アイテムオイルSt15", open, stage.OnOil);
-        var slide = Tween<TweenPosition>(oil.gameObject, 0.5f);
-        slide.from = oil.transform.localPosition;
-        slide.to = oil.transform.localPosition + new Vector3(0, -0.3f, 0);
+        Slide(oil, 0.5f, 0, -0.3f);
         s.CloseUp("アイテムオイルSt15");
 
         var gears = s.CloseUp("歯車St15");

@@ -42,9 +42,7 @@ public static partial class Scenes
         fade.from = 0;
         fade.to = 1;
         var bar = Tappable("棒St18", bag, stage.BagBar, false);
-        var strike = Tween<TweenPosition>(bar.gameObject, 1.2f);
-        strike.from = bar.transform.localPosition;
-        strike.to = strike.from + new Vector3(0, -0.3f, 0);
+        Slide(bar, 1.2f, 0, -0.3f);
         s.CloseUp("アイテム袋開けSt18");
         s.CloseUp("アイテム袋オイル漏れSt18");
 

@@ -48,9 +48,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St19");
         Tappable("開いた宝箱", open, stage.OnBoxOpen);
         var key = Tappable("アイテム鍵St19", open, stage.OnKey);
-        var slide = Tween<TweenPosition>(key.gameObject, 1f);
-        slide.from = key.transform.localPosition;
-        slide.to = slide.from + new Vector3(0, -0.2f, 0);
+        Slide(key, 1f, 0, -0.2f);
 
         var keypad = s.CloseUp("テンキーSt19");
         var tenkey = Go("テンキーマネージャ", keypad).AddComponent<TenkeySt19>();

@@ -27,9 +27,7 @@ public static partial class Scenes
         var left = views["左部屋02"];
         Tappable("コレクション蜘蛛の巣", left, stage.OnCollectionNet);
         var collection = Tappable("コレクション04", left, stage.OnCollection, false);
-        var rise = Tween<TweenPosition>(collection.gameObject, 1f);
-        rise.from = collection.transform.localPosition;
-        rise.to = rise.from + new Vector3(0, 0.2f, 0);
+        Slide(collection, 1f, 0, 0.2f);
         Prop("コレクション炎", left, false);
 
         // 単独部屋05: the torch, the chest, the pedestal and the clear door under a web
@@ -56,9 +54,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開St20");
         Tappable("開いた宝箱", open, stage.OnUoBoxopen);
         var jewel = Tappable("アイテム宝石St20", open, stage.OnJewel);
-        var slide = Tween<TweenPosition>(jewel.gameObject, 1f);
-        slide.from = jewel.transform.localPosition;
-        slide.to = slide.from + new Vector3(0, -0.2f, 0);
+        Slide(jewel, 1f, 0, -0.2f);
 
         var pedestal = s.CloseUp("台座St20");
         Tappable("台座くぼみ", pedestal, stage.OnUpPedestal);

@@ -60,9 +60,7 @@ public static partial class Scenes
         var key = Tappable("鍵St25", pedestal, stage.OnItemKey);
         var lid = Tappable("台座蓋St25", pedestal, stage.OnUpPedstal);
         lid.transform.position = key.transform.position - new Vector3(0, 0, 1);
-        var slide = Tween<TweenPosition>(lid.gameObject, 1f);
-        slide.from = lid.transform.localPosition;
-        slide.to = lid.transform.localPosition + new Vector3(2, 0, 0);
+        Slide(lid, 1f, 2, 0);
         s.CloseUp("アイテム鍵St25");
 
         var tenkeyup = s.CloseUp("テンキーSt25");
@@ -80,9 +78,7 @@ public static partial class Scenes
         var open = s.CloseUp("箱開けSt25");
         Tappable("宝箱蓋St25", open, stage.OnUpBoxOpen);
         var driver = Tappable("アイテムドライバーSt25", open, stage.OnItemDriver);
-        var rise = Tween<TweenPosition>(driver.gameObject, 0.5f);
-        rise.from = driver.transform.localPosition;
-        rise.to = driver.transform.localPosition + new Vector3(0, 0.3f, 0);
+        Slide(driver, 0.5f, 0, 0.3f);
         s.CloseUp("アイテムドライバーSt25");
 
         // the hole: four screws hold the lid over the plug

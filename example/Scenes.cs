@@ -153,7 +153,7 @@ public static partial class Scenes
     /// <summary>The parts every stage scene holds, filled in by the stage's own builder.</summary>
     public class Stage
     {
-        public GameObject root, rooms, ups, items, references;
+        public GameObject root, rooms, ups, items;
         public BgObjManager bgobj;
         readonly List<BgObjManager.StageID> stageids = new List<BgObjManager.StageID>();
 
@@ -219,7 +219,6 @@ public static partial class Scenes
         for (int i = 0; i < 8; i++)
             Button("Slot" + i, s.items, null, false, -2.45f + i * 0.7f, -3.8f);
 
-        s.references = Go("ObjReference", s.root);
         return s;
     }
 

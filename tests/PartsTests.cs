@@ -8,10 +8,6 @@ using Xunit;
 /// <summary>The parts no stage uses, in the Parts scenes (example/Scenes.Parts.cs).</summary>
 public class PartsTests : PlayTest
 {
-    /// <summary>"1*9 2" is key 1 nine times, then key 2.</summary>
-    static string[] Keys(string keys) => keys.Split(' ')
-        .SelectMany(k => k.Contains('*') ? Enumerable.Repeat(k.Split('*')[0], int.Parse(k.Split('*')[1])) : new[] { k }).ToArray();
-
     /// <summary>One frame of a touch on the object, without waiting for the scene to settle.</summary>
     static void Touch(string name, TouchPhase phase)
     {
@@ -20,12 +16,6 @@ public class PartsTests : PlayTest
         Camera cam = (go.layer == Kit.UpLayer ? (Component)cameras.GetUpCamera : cameras.GetBgCamera).GetComponent<Camera>();
         EngineHost.QueueTouch(cam.WorldToScreenPoint(go.transform.position), phase);
         EngineHost.Step();
-    }
-
-    static void Press(string name)
-    {
-        Touch(name, TouchPhase.Began);
-        Touch(name, TouchPhase.Ended);
     }
 
     static bool Shown(string name) => Host.Find(name) != null;
@@ -63,10 +53,10 @@ public class PartsTests : PlayTest
         string[] keys = Keys(wrong);
         Tap(keypad);
         Tap(keys[..^1]);
-        Press(keys[^1]);
+        TapUnsettled(keys[^1]);
         Assert.Equal("Error", LastSound);
 
-        Press(keys[0]);
+        TapUnsettled(keys[0]);
         Assert.Equal("Error", LastSound);
         EngineHost.Step(25);
         Assert.True(Shown(closeup + "/エラー"));
@@ -82,7 +72,7 @@ public class PartsTests : PlayTest
     {
         Start("Parts");
         Tap("青旗", "UpClose", "緑旗", "UpClose", "赤旗", "UpClose", "黄旗", "UpClose", "BottleShip", "旗01", "旗02", "旗03");
-        Press("旗04");
+        TapUnsettled("旗04");
         Assert.True(Shown("ボトルシップSt12/エラー"));
         Assert.Empty(BaseGameManager.Instance.GetItem.Items);
         Host.Settle();
@@ -177,7 +167,7 @@ public class PartsTests : PlayTest
     public void DoorTagMovesToItsRoomUnderAFadeLeavingOnlyTheBackArrow()
     {
         Start("PartsRooms");
-        Press("OnBedRoomDoor");
+        TapUnsettled("OnBedRoomDoor");
         Assert.Equal("DoorOpen", LastSound);
         Assert.True(CameraFade.IsActive);
         Assert.Equal("部屋の部屋", BaseGameManager.Instance.GetBgObj.GetBgName);

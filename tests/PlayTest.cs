@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,13 @@ public abstract class PlayTest : IDisposable
         foreach (string name in names)
             Assert.True(Host.Tap(name), name + " could not be tapped\n" + Seen);
     }
+
+    /// <summary>Taps without waiting for the scene to settle, to see what shows for a moment.</summary>
+    protected static void TapUnsettled(string name) => Assert.True(Host.Tap(name, false), name);
+
+    /// <summary>"1*9 2" is key 1 nine times, then key 2.</summary>
+    protected static string[] Keys(string keys) => keys.Split(' ')
+        .SelectMany(k => k.Contains('*') ? Enumerable.Repeat(k.Split('*')[0], int.Parse(k.Split('*')[1])) : new[] { k }).ToArray();
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key, 0);
 

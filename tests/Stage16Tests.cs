@@ -1,10 +1,7 @@
-using System.Linq;
 using Xunit;
 
 public class Stage16Tests : PlayTest
 {
-    static string[] Turn(string button, int times) => Enumerable.Repeat(button, times).ToArray();
-
     [Fact]
     public void KnifeCutsTheBondsAndTheDials619ClearTheStage()
     {
@@ -13,7 +10,7 @@ public class Stage16Tests : PlayTest
         Assert.Contains("[item used] アイテムナイフSt16", Seen);
         Tap("RightArrow", "RightArrow", "壁", "UpClose", "LeftArrow", "クリアドア");
         Assert.Contains("[text] 壁_ミイラあり", Seen);
-        Tap(Turn("ボタン00", 6).Append("ボタン01").Concat(Turn("ボタン02", 9)).ToArray());
+        Tap(Keys("ボタン00*6 ボタン01 ボタン02*9"));
 
         Assert.Contains("[clear screen] stage 16 cleared", Seen);
         Assert.Equal(1, Pref("ステージ16_クリア"));

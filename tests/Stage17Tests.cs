@@ -1,10 +1,7 @@
-using System.Linq;
 using Xunit;
 
 public class Stage17Tests : PlayTest
 {
-    static string[] Turn(string button, int times) => Enumerable.Repeat(button, times).ToArray();
-
     [Fact]
     public void LocksDraggedOpenTheGateAndTheDials0936ClearTheStage()
     {
@@ -15,7 +12,7 @@ public class Stage17Tests : PlayTest
         Assert.NotNull(Host.Find("柵開St17"));
         Tap("RightArrow", "ラクダ像", "ラクダ像", "UpClose", "LeftArrow", "クリアドア");
         Assert.Contains("[text] ラクダ", Seen);
-        Tap(Turn("ボタン01", 9).Concat(Turn("ボタン02", 3)).Concat(Turn("ボタン03", 6)).ToArray());
+        Tap(Keys("ボタン01*9 ボタン02*3 ボタン03*6"));
 
         Assert.Contains("[clear screen] stage 17 cleared", Seen);
         Assert.Equal(1, Pref("ステージ17_クリア"));

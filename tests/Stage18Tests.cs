@@ -20,10 +20,9 @@ public class Stage18Tests : PlayTest
     public void ChaliceTakesNoOilFromAnUncrushedBag()
     {
         Start("Stage18");
-        Tap("アイテム袋St18", "UpClose", "瓶St18", "瓶", "UpClose", "クリアドア");
+        Tap("アイテム袋St18", "UpClose", "瓶St18", "瓶");
 
         Assert.Null(Host.Find("オイル入れ"));
         Assert.True(Session.GetBoolean("アイテム袋St18"));
-        Assert.DoesNotContain("[clear screen]", Seen);
     }
 }

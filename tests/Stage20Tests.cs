@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class Stage20Tests : PlayTest
@@ -25,12 +24,7 @@ public class Stage20Tests : PlayTest
         Start("Stage20");
         Tap("宝箱", "宝箱蓋", "1", "2");
         // the third key by hand, to see the NG lamp in its second
-        var cam = BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>();
-        Vector3 p = cam.WorldToScreenPoint(Host.Find("3").transform.position);
-        EngineHost.QueueTouch(p, TouchPhase.Began);
-        EngineHost.Step();
-        EngineHost.QueueTouch(p, TouchPhase.Ended);
-        EngineHost.Step();
+        TapUnsettled("3");
         Assert.NotNull(Host.Find("ランプNG"));
         Host.Settle();
         Assert.Null(Host.Find("ランプNG"));

@@ -1,19 +1,14 @@
-using System.Linq;
 using Xunit;
 
 public class Stage21Tests : PlayTest
 {
-    /// <summary>Presses on each of the three dial buttons, so many times each.</summary>
-    static string[] Dials(int d0, int d1, int d2) =>
-        Enumerable.Repeat("ダイヤル00", d0).Concat(Enumerable.Repeat("ダイヤル01", d1)).Concat(Enumerable.Repeat("ダイヤル02", d2)).ToArray();
-
     [Fact]
     public void DialsOpenThePyramidAndTheOrbOnTheArmClearsTheStage()
     {
         Start("Stage21");
         Assert.Contains("[text] 水晶落ちた時", Seen);
         Tap("RightArrow", "アイテムピラミッド", "ピラミッドSt21");
-        Tap(Dials(9, 5, 3));
+        Tap(Keys("ダイヤル00*9 ダイヤル01*5 ダイヤル02*3"));
         Assert.Contains("[close-up] アイテムピラミッドオープンSt21", Seen);
         Tap("アイテムボール中", "UpClose", "UpClose", "UpClose", "LeftArrow", "石像St21", "腕St21", "UpClose", "クリアドア");
 
@@ -31,7 +26,7 @@ public class Stage21Tests : PlayTest
         for (int i = 0; i < 10 && !Seen.Contains("[text] 木箱壊した時"); i++) Tap("落石01");
         Tap("木箱St21", "フレームSt21", "ピラミッド枠St21");
         Assert.Contains("[close-up] フレームありアップSt21", Seen);
-        Tap(Dials(9, 5, 2));
+        Tap(Keys("ダイヤル00*9 ダイヤル01*5 ダイヤル02*2"));
         Assert.DoesNotContain("アイテムピラミッドオープンSt21", Seen);
         Tap("ダイヤル02");
 

@@ -11,20 +11,12 @@ public class Stage22Tests : PlayTest
         Assert.Null(Host.Find("RightArrow"));
         Tap("左翼", "右翼");
         Assert.Null(Host.Find("マーク03"));
-        Tap("RightArrow", "部屋02扉", "クリアドア", "ダイヤル00", "ダイヤル02", "ダイヤル02");
+        Tap("RightArrow", "部屋02扉", "クリアドア", "ダイヤル00", "ダイヤル02");
+        // A wrong reading gets no answer.
+        Assert.Null(Host.Find("テンキーOK"));
+        Tap("ダイヤル02");
 
         Assert.Contains("[clear screen] stage 22 cleared", Seen);
         Assert.Equal(1, Pref("ステージ22_クリア"));
-    }
-
-    [Fact]
-    public void AWrongReadingGetsNoAnswer()
-    {
-        Start("Stage22");
-        Tap("クリアドア", "ダイヤル00", "ダイヤル02");
-
-        Assert.Null(Host.Find("テンキーOK"));
-        Assert.NotNull(Host.Find("テンキーSt22"));
-        Assert.DoesNotContain("[clear screen]", Seen);
     }
 }

@@ -26,15 +26,4 @@ public class Stage23Tests : PlayTest
         Tap("5", "9", "2");
         Assert.Contains("[clear screen] stage 23 cleared", Seen);
     }
-
-    /// <summary>Taps a close-up object without waiting after it, to see what shows for a moment.</summary>
-    internal static void TapUnsettled(string name)
-    {
-        var cam = BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>();
-        Vector3 p = cam.WorldToScreenPoint(Host.Find(name).transform.position);
-        EngineHost.QueueTouch(p, TouchPhase.Began);
-        EngineHost.Step();
-        EngineHost.QueueTouch(p, TouchPhase.Ended);
-        EngineHost.Step();
-    }
 }

@@ -19,7 +19,7 @@ public class Stage24Tests : PlayTest
     {
         Start("Stage24");
         Tap("St24クリアドア", "テンキー入力St24", "1");
-        Stage23Tests.TapUnsettled("2");
+        TapUnsettled("2");
         Assert.NotNull(Host.Find("テンキーNG"));
         Host.Settle();
         Assert.Null(Host.Find("テンキーNG"));
