@@ -8,26 +8,19 @@ using UnityEngine;
 /// has been deactivated (by the effect itself when it ends); an active one is never handed out
 /// twice.
 /// </summary>
-public class ObjectPool : MonoBehaviour
+public class ObjectPool : Singleton<ObjectPool>
 {
-    private static ObjectPool instance;
-
     /// <summary>
     /// プレハブごとのクローン
     /// </summary>
     private Dictionary<GameObject, List<GameObject>> pools = new Dictionary<GameObject, List<GameObject>>();
 
     /// <summary>
-    /// Finds the pool of the running scene (the one from an earlier scene is destroyed) and drops
-    /// clones that no longer exist.
+    /// Drops the clones of the running scene's pool that no longer exist.
     /// </summary>
     public static void PoolCheck()
     {
-        if (instance == null)
-        {
-            instance = Object.FindObjectOfType<ObjectPool>();
-        }
-        foreach (var clones in instance.pools.Values)
+        foreach (var clones in Instance.pools.Values)
         {
             clones.RemoveAll(clone => clone == null);
         }
@@ -40,10 +33,10 @@ public class ObjectPool : MonoBehaviour
     public static GameObject GetGameObject(GameObject prefab)
     {
         List<GameObject> clones;
-        if (!instance.pools.TryGetValue(prefab, out clones))
+        if (!Instance.pools.TryGetValue(prefab, out clones))
         {
             clones = new List<GameObject>();
-            instance.pools.Add(prefab, clones);
+            Instance.pools.Add(prefab, clones);
         }
 
         foreach (var clone in clones)
@@ -55,7 +48,7 @@ public class ObjectPool : MonoBehaviour
             }
         }
 
-        GameObject obj = Object.Instantiate(prefab, instance.transform);
+        GameObject obj = Object.Instantiate(prefab, Instance.transform);
         obj.SetActive(true);
         clones.Add(obj);
         return obj;

@@ -219,19 +219,12 @@ namespace EscapeSystem
 
         private Transform FindObj(string viewtag, string objtag)
         {
-            var all = gameObject.GetComponentsInChildren<Transform>(true);
-            foreach (var view in all)
+            foreach (var view in transform.GetAllChildren<Transform>(true).FindAll(view => view.name == viewtag))
             {
-                if (view == transform || view.name != viewtag)
+                var obj = view.GetAllChildren<Transform>(true).Find(child => child.name == objtag);
+                if (obj != null)
                 {
-                    continue;
-                }
-                foreach (var obj in view.gameObject.GetComponentsInChildren<Transform>(true))
-                {
-                    if (obj != view && obj.name == objtag)
-                    {
-                        return obj;
-                    }
+                    return obj;
                 }
             }
             return null;

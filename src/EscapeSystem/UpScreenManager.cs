@@ -211,14 +211,7 @@ namespace EscapeSystem
             {
                 return null;
             }
-            foreach (var obj in upobj.gameObject.GetComponentsInChildren<Transform>(true))
-            {
-                if (obj != upobj.transform && obj.name == objtag)
-                {
-                    return obj;
-                }
-            }
-            return null;
+            return upobj.transform.GetAllChildren<Transform>(true).Find(obj => obj.name == objtag);
         }
 
         /// <summary>

@@ -34,23 +34,11 @@ namespace UI
         }
 
         /// <summary>
-        /// value: shown or hidden. As with the arrows, iscolor keeps the object active and only
-        /// sets the alpha of the button's widget to 1 or 0; otherwise the GameObject is
-        /// (de)activated. Every caller passes iscolor false.
+        /// value: shown or hidden (every caller passes iscolor false).
         /// </summary>
         public void SetActive(bool iscolor, bool value)
         {
-            if (iscolor)
-            {
-                UIWidget widget = button.GetComponent<UIWidget>();
-                Color color = widget.color;
-                color.a = value ? 1f : 0f;
-                widget.color = color;
-            }
-            else
-            {
-                button.gameObject.SetActive(value);
-            }
+            button.gameObject.SetActive(value);
         }
     }
 }

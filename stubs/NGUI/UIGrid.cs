@@ -1,30 +1,16 @@
-// Stand-in for the UI toolkit's UIGrid: lays its children out in rows or columns of fixed cells.
+// Stand-in for the UI toolkit's UIGrid: lays its children out in rows of fixed cells.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
     /// <summary>
-    /// Horizontal: children go left to right, starting a new row (downwards) every maxPerLine.
-    /// Vertical: children go top to bottom, starting a new column (rightwards) every maxPerLine.
-    /// </summary>
-    public Arrangement arrangement = Arrangement.Horizontal;
-    /// <summary>
-    /// Children per row / column; 0 = all on one line.
+    /// Children go left to right, starting a new row (downwards) every maxPerLine; 0 = all on one
+    /// line.
     /// </summary>
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    /// <summary>
-    /// Inactive children take no cell.
-    /// </summary>
-    public bool hideInactive = true;
 
     /// <summary>
     /// Puts each child (in child order) in its cell: the first at (0,0), x growing right, y
@@ -37,7 +23,8 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < trans.childCount; ++i)
         {
             Transform child = trans.GetChild(i);
-            if (hideInactive && !child.gameObject.activeSelf) continue;
+            // Inactive children take no cell.
+            if (!child.gameObject.activeSelf) continue;
             children.Add(child);
         }
 
@@ -46,16 +33,8 @@ public class UIGrid : MonoBehaviour
             int along = maxPerLine > 0 ? i % maxPerLine : i;
             int across = maxPerLine > 0 ? i / maxPerLine : 0;
             Vector3 pos = children[i].localPosition;
-            if (arrangement == Arrangement.Horizontal)
-            {
-                pos.x = along * cellWidth;
-                pos.y = -across * cellHeight;
-            }
-            else
-            {
-                pos.x = across * cellWidth;
-                pos.y = -along * cellHeight;
-            }
+            pos.x = along * cellWidth;
+            pos.y = -across * cellHeight;
             children[i].localPosition = pos;
         }
     }

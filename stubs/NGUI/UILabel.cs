@@ -7,8 +7,6 @@ public class UILabel : UIWidget
     public enum Overflow
     {
         ShrinkContent,
-        ClampContent,
-        ResizeFreely,
         ResizeHeight,
     }
 

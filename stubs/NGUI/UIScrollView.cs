@@ -7,7 +7,7 @@ public class UIScrollView : MonoBehaviour
     /// <summary>
     /// Which point of the content ResetPosition lines up with the same point of the view.
     /// </summary>
-    public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
+    public UIWidget.Pivot contentPivot = UIWidget.Pivot.Top;
 
     UIPanel cachepanel;
 

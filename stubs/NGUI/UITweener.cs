@@ -10,7 +10,6 @@ public abstract class UITweener : MonoBehaviour
     public enum Style
     {
         Once,
-        Loop,
         PingPong,
     }
 
@@ -18,7 +17,7 @@ public abstract class UITweener : MonoBehaviour
     public float delay = 0f;
     public float duration = 1f;
     /// <summary>
-    /// Run once at the end of each Once play (never for Loop / PingPong).
+    /// Run once at the end of each Once play (never for PingPong).
     /// </summary>
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -61,12 +60,7 @@ public abstract class UITweener : MonoBehaviour
 
         factor += amountPerSecond * direction * delta;
 
-        if (style == Style.Loop)
-        {
-            // Starts over at the other end: e.g. 1.1 becomes 0.1 forward, -0.1 becomes 0.9 reversed.
-            if (factor > 1f || factor < 0f) factor -= (float)System.Math.Floor(factor);
-        }
-        else if (style == Style.PingPong)
+        if (style == Style.PingPong)
         {
             // Bounces at either end and plays on the other way.
             if (factor > 1f)

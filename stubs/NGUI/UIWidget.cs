@@ -1,26 +1,17 @@
 // Stand-in for the UI toolkit's UIWidget: a rectangle of width x height (pixels = local units)
-// around its pivot, with a color whose a is the widget's alpha. Nothing is drawn.
+// around its centre, with a color whose a is the widget's alpha. Nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
     public enum Pivot
     {
-        TopLeft,
         Top,
-        TopRight,
-        Left,
         Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
     }
 
     [SerializeField]
     protected Color _color = Color.white;
-    [SerializeField]
-    protected Pivot _pivot = Pivot.Center;
     [SerializeField]
     protected int _width = 100;
     [SerializeField]
@@ -47,17 +38,6 @@ public class UIWidget : UIRect
     {
         BoxCollider2D box = GetComponent<BoxCollider2D>();
         if (box == null) return;
-
-        // Offset of the rectangle's centre from the pivot: e.g. a Top pivot puts the centre half
-        // a height below the object's position.
-        float x = 0f;
-        float y = 0f;
-        if (_pivot == Pivot.TopLeft || _pivot == Pivot.Left || _pivot == Pivot.BottomLeft) x = _width * 0.5f;
-        if (_pivot == Pivot.TopRight || _pivot == Pivot.Right || _pivot == Pivot.BottomRight) x = -_width * 0.5f;
-        if (_pivot == Pivot.TopLeft || _pivot == Pivot.Top || _pivot == Pivot.TopRight) y = -_height * 0.5f;
-        if (_pivot == Pivot.BottomLeft || _pivot == Pivot.Bottom || _pivot == Pivot.BottomRight) y = _height * 0.5f;
-
         box.size = new Vector2(_width, _height);
-        box.offset = new Vector2(x, y);
     }
 }

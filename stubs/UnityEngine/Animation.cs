@@ -115,12 +115,6 @@ namespace UnityEngine
             get { return player; }
         }
 
-        /// <summary>The clip last played.</summary>
-        public string CurrentClip
-        {
-            get { return player.current; }
-        }
-
         /// <summary>Clip data (host): the clip's length and events.</summary>
         public void SetClip(string clip, float length, params AnimationEventData[] events)
         {

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal const string DirVariable = "GAME_PREFS_DIR";
         const string FileName = "PlayerPrefs.json";
 
-        // key -> [kind ("int" / "float" / "string"), value]
+        // key -> [kind ("int" / "string"), value]
         static readonly Dictionary<string, string[]> values = new Dictionary<string, string[]>();
 
         static PlayerPrefs()
@@ -73,17 +73,6 @@ namespace UnityEngine
             return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, "float");
-            return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, "string", value ?? "");
@@ -107,12 +96,6 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             if (values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-            Save();
         }
     }
 }

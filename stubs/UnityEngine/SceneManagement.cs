@@ -96,13 +96,6 @@ namespace UnityEngine.SceneManagement
         {
             return new Scene(Engine.activescene);
         }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Engine.activescene = scene.Data;
-            return true;
-        }
     }
 
     /// <summary>The registered scenes in registration order, as build paths.</summary>

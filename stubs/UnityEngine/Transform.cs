@@ -9,7 +9,7 @@ namespace UnityEngine
     /// Place in the tree. World position = parent world position + localPosition (parent rotation
     /// and scale do not move children here); rotation and scale are kept.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parenttr;
         internal readonly List<Transform> children = new List<Transform>();
@@ -146,11 +146,6 @@ namespace UnityEngine
             double pitch = -Math.Asin(d.y / len) * 180.0 / Math.PI;
             double yaw = Math.Atan2(d.x, d.z) * 180.0 / Math.PI;
             rotation = Quaternion.Euler((float)pitch, (float)yaw, 0f);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 }
