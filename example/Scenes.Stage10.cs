@@ -1,4 +1,4 @@
-// Stage10: the whole pyramid, starting in the clear room 単独部屋04. The gem goes into the statue's
+// Stage10: the whole pyramid, starting in the clear room 単独部屋04. The gem, under a pot, goes into the statue's
 // eye (左部屋01); its light reaches the floor picture (中央部屋01) when the jar has been moved by
 // OnPod; the lit picture is dug, its lid opened (IsCleared), and the clear door in 単独部屋04 opens.
 // The sand heap hides collection item 02.
@@ -14,12 +14,14 @@ public static partial class Scenes
         var stage = s.root.GetComponent<GameStage10>();
         var v = St07Rooms(s, 6, "単独部屋04");
 
-        // 単独部屋04: four pots, the gem, the sand heap with the collection item, the clear door
+        // 単独部屋04: four pots, the gem under pot 02 (behind it until it slides up), the sand heap
+        // with the collection item, the clear door
         var clearroom = v["単独部屋04"];
         var pots = new EventDelegate.Callback[] { stage.OnHide01, stage.OnHide02, stage.OnHide03, stage.OnHide04 };
         for (int i = 0; i < 4; i++)
-            Slide(Tappable("ツボ0" + i, clearroom, pots[i]), 0.5f, 0.5f, 0);
-        Tappable("アイテムジェム", clearroom, stage.OnJem);
+            Slide(Tappable("ツボ0" + i, clearroom, pots[i]), 0.5f, 0, 1.2f);
+        var gem = Tappable("アイテムジェム", clearroom, stage.OnJem);
+        gem.transform.position = clearroom.transform.Find("ツボ02").position + new Vector3(0, 0, 1);
         Tappable("砂山", clearroom, stage.OnSnad);
         Tappable("コレクション02", clearroom, stage.OnCollection, false);
         Tappable("クリアドア", clearroom, stage.OnClearDoor);

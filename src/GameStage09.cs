@@ -61,8 +61,8 @@ public class GameStage09 : BaseGameManager
 		GetUIManager.ToolBar.MovedLocation("部屋03");
 		GetBgObj.ActiveStage("部屋03","中央部屋03");
 
-		// Every arrow is hidden because rooms are changed only by tapping doors, which go through
-		// IMoveFade.
+		// Every arrow is shown (the one-argument call only sets the colour flag); the doors move
+		// between the pyramid's rooms through IMoveFade.
 		GetUIManager.ToolBar.Bottombar.BackArrow.SetActive(false);
 		GetUIManager.ToolBar.Bottombar.LeftArrow.SetActive(false);
 		GetUIManager.ToolBar.Bottombar.RightArrow.SetActive(false);
@@ -98,8 +98,7 @@ public class GameStage09 : BaseGameManager
 	/// <summary> フェード明け挙動制御 </summary>
 	protected override IEnumerator IFadeEnd()
 	{
-		// The arrows are hidden again after the fade, so the base fade-end step cannot leave them
-		// showing.
+		// The arrows are shown again after the opening fade, whatever the base fade-end step left.
 		yield return StartCoroutine(base.IFadeEnd());
 
 		GetUIManager.ToolBar.Bottombar.BackArrow.SetActive(false);

@@ -6,7 +6,7 @@ public class Stage09Tests : PlayTest
     public void SandSwipeThenBoxCodeSnakeTurnedAndDoorClearsTheStage()
     {
         Start("Stage09");
-        Tap("箱St09", "UpClose", "RightArrow", "床絵前St09");
+        Tap("RightArrow", "床絵前St09");
         Assert.True(Host.Drag("砂", "3,0", "3,0", "3,0", "3,0", "3,0", "3,0"));
         Tap("UpClose", "床絵後St09");
         Assert.Contains("[text] 壁画", Seen);

@@ -3,9 +3,12 @@ using Xunit;
 public class Stage10Tests : PlayTest
 {
     [Fact]
-    public void GemLightOnTheMovedJarLitsThePictureDigLidThenClearDoor()
+    public void GemUnderThePotLightOnTheMovedJarLitsThePictureDigLidThenClearDoor()
     {
         Start("Stage10");
+        // The first tap on the gem lands on pot 02 covering it, which slides aside
+        Tap("BackArrow", "部屋04への扉", "アイテムジェム");
+        Assert.DoesNotContain("[item got]", Seen);
         Tap("アイテムジェム", "UpClose", "BackArrow", "BackArrow", "BackArrow", "部屋01への扉", "水瓶右St07",
             "床絵St10", "UpClose", "LeftArrow", "石像St10", "石像", "RightArrow", "床絵St10", "床絵", "床絵扉St10");
         Assert.True(BaseGameManager.Instance.IsCleared);

@@ -144,9 +144,9 @@ namespace UI
                 _arrow.SetActive(iscolor, value);
             }
 
-            public void SetActive(bool value)
+            public void SetActive(bool iscolor)
             {
-                SetActive(false, value);
+                SetActive(iscolor, true);
             }
         }
     }
