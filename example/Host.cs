@@ -75,7 +75,7 @@ public static class Host
     /// </summary>
     public static bool Tap(string name, bool settle = true)
     {
-        GameObject go = Find(name);
+        GameObject go = Touchable(name);
         if (go == null)
         {
             Out.WriteLine("[tap] " + name + ": nothing to tap");
@@ -114,7 +114,7 @@ public static class Host
     /// </summary>
     public static bool Drag(params string[] names)
     {
-        GameObject first = Find(names[0]);
+        GameObject first = Touchable(names[0]);
         var points = names.Select(n => first == null ? null : Shift(n) is Vector3 d ? ScreenPoint(first, d) : Find(n) is GameObject go ? ScreenPoint(go) : (Vector2?)null).ToList();
         if (points.Any(p => p == null))
         {
@@ -142,7 +142,7 @@ public static class Host
     /// <summary>Presses on the object and holds it for the given frames before letting go.</summary>
     public static bool Hold(string name, int frames)
     {
-        GameObject go = Find(name);
+        GameObject go = Touchable(name);
         if (go == null) return false;
         Vector2 point = ScreenPoint(go);
         EngineHost.QueueTouch(point, TouchPhase.Began);
@@ -166,8 +166,13 @@ public static class Host
         return new Vector2(p.x, p.y);
     }
 
-    static Camera Camera(GameObject go) => go.layer == Kit.UpLayer ? BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>()
+    /// <summary>The stage's close-up or room camera; where no stage runs, the scene's camera (or none).</summary>
+    static Camera Camera(GameObject go) => BaseGameManager.Instance == null ? UnityEngine.Object.FindObjectOfType<Camera>()
+        : go.layer == Kit.UpLayer ? BaseGameManager.Instance.GetCameraCon.GetUpCamera.GetComponent<Camera>()
         : BaseGameManager.Instance.GetCameraCon.GetBgCamera.GetComponent<Camera>();
+
+    /// <summary>The object, if a touch can reach it: a UI button, or an object a camera sees.</summary>
+    static GameObject Touchable(string name) => Find(name) is GameObject go && (go.layer == Kit.UILayer || Camera(go) != null) ? go : null;
 
     /// <summary>The object a player could tap now: active, and with an enabled collider if it has one.</summary>
     public static GameObject Find(string name)

@@ -43,17 +43,11 @@ public static partial class Scenes
 
     // ------------------------------------------------------------------ Home
 
-    /// <summary>
-    /// The home screen. No script of the game's runs here, so the scene itself lifts the fade the
-    /// screen before locked, and offers the one way on: "Select", the stage clear screen's own
-    /// handler (lock the fade and go to the select screen).
-    /// </summary>
+    /// <summary>The home screen: its script lifts the fade; "Select" goes on to the select screen.</summary>
     static void Build_Home()
     {
-        CameraFade.IsFadeLock = false;
-        var home = Go("Home");
-        var clear = home.AddComponent<UIStageClear>();
-        Button("Select", home, clear.OnSelect);
+        var home = Go("Home").AddComponent<Home>();
+        Button("Select", home.gameObject, home.OnSelect);
     }
 
     // ------------------------------------------------------------------ Select (pyramid)

@@ -73,15 +73,16 @@ public class ScreenTests : PlayTest
     }
 
     [Fact]
-    public void HomeLiftsTheFadeAndGoesOnToSelect()
+    public void HomeLiftsTheFadeAndGoesOnToSelectAndBack()
     {
         Start("Stage01");
         Tap(ClearStage01);
-        Tap("ClearHome");
-        Assert.Contains("[scene] Home", Seen);
+        Tap("ClearHome", "Select", "Home");
         Assert.False(CameraFade.IsActive);
+        // The screen itself, not a button: no stage camera sees it, and the run goes on
+        Assert.False(Host.Tap("Home"));
         Tap("Select");
-        Assert.Contains("[scene] Select", Seen);
+        Assert.Contains("[scene] Select", Seen.Substring(Seen.LastIndexOf("[scene] Home")));
     }
 
     [Fact]
