@@ -33,7 +33,7 @@ public static partial class Scenes
         {
             var hole = Tappable(i.ToString(), ocarina.gameObject, null, true, ocarinaup.transform);
             GameObject holeobj = hole.gameObject;
-            hole.onclick.Add(new EventDelegate(() => ocarina.OnHole(holeobj)));
+            hole.onclick.Add(new EventDelegate(() => ocarina.OnKey(holeobj)));
         }
 
         s.CloseUp("アイテムスコップSt04");

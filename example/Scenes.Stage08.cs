@@ -1,25 +1,34 @@
 // Stage08: room 02. The knife cuts the box's rope, the box gives the rope and the rod, rope + rod
 // make the axe, the axe breaks the cracked wall (OnDoor), and the hole is the way out. The statue's
 // head turns when dragged round three times (Drug) and falls.
+using System.Collections.Generic;
 using EscapeSystem;
 using UnityEngine;
 using static Kit;
 
 public static partial class Scenes
 {
+    /// <summary>
+    /// Stages 8 and 9: room 01 as stage 7 left it (the jar, now toggled by OnPod, and the cat by the
+    /// side door) and the doors on to room 02.
+    /// </summary>
+    static void St07Room01(Dictionary<string, GameObject> v, EventDelegate.Callback room02door, EventDelegate.Callback pod,
+        EventDelegate.Callback room02rightdoor, EventDelegate.Callback room03door)
+    {
+        Tappable("部屋01への扉", v["単独部屋01"], room02door);
+        Slide(Tappable("水瓶右St07", v["中央部屋01"], pod), 2f, 0.5f, 0);
+        Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
+        Tappable("右部屋01への扉", v["中央部屋01"], room02rightdoor);
+        Tappable("部屋01への扉", v["右部屋01"], room02door);
+        Tappable("部屋02への扉", v["右部屋01"], room03door);
+    }
+
     static void Build_Stage08()
     {
         var s = NewStage<GameStage08>();
         var stage = s.root.GetComponent<GameStage08>();
         var v = St07Rooms(s, 4, "中央部屋02");
-
-        // Room 01 as stage 7 left it: the jar (now toggled by OnPod) and the cat by the side door
-        Tappable("部屋01への扉", v["単独部屋01"], stage.OnRoom02Door);
-        Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
-        Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
-        Tappable("右部屋01への扉", v["中央部屋01"], stage.OnRoom02RightDoor);
-        Tappable("部屋01への扉", v["右部屋01"], stage.OnRoom02Door);
-        Tappable("部屋02への扉", v["右部屋01"], stage.OnRoom03Door);
+        St07Room01(v, stage.OnRoom02Door, stage.OnPod, stage.OnRoom02RightDoor, stage.OnRoom03Door);
 
         // 左部屋02: the statue (its head falls), the roped box, the knife's glint
         var left = v["左部屋02"];

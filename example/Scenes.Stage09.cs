@@ -14,12 +14,7 @@ public static partial class Scenes
         var v = St07Rooms(s, 5, "中央部屋03");
 
         // The way back through the pyramid (jar and cat as in stage 8)
-        Tappable("部屋01への扉", v["単独部屋01"], stage.OnRoom02Door);
-        Slide(Tappable("水瓶右St07", v["中央部屋01"], stage.OnPod), 2f, 0.5f, 0);
-        Slide(Prop("猫St07", v["中央部屋01"]), 1f, 0, -1);
-        Tappable("右部屋01への扉", v["中央部屋01"], stage.OnRoom02RightDoor);
-        Tappable("部屋01への扉", v["右部屋01"], stage.OnRoom02Door);
-        Tappable("部屋02への扉", v["右部屋01"], stage.OnRoom03Door);
+        St07Room01(v, stage.OnRoom02Door, stage.OnPod, stage.OnRoom02RightDoor, stage.OnRoom03Door);
         Tappable("部屋03への扉", v["中央部屋02"], stage.OnRoom04Door);
 
         // 中央部屋03: the box and the clear door with its snake lock

@@ -1,19 +1,13 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// ST04 オカリナの入力（アイテムのアップ画面）。
-/// 穴(名前が音の番号)をタップした順に溜めて、そのたびに同じリストを渡す。
+/// TenkeySt06 と同じく穴(名前が音の番号)をタップした順に溜めて、そのたびに同じリストを渡す。
 /// 間違えた時はステージがそのリストを消す。
 /// </summary>
-public class OcarinaInput : MonoBehaviour
+public class OcarinaInput : TenkeySt06
 {
-	List<int> pushes = new List<int>();
-	public OcarinaInputCheck ocarinaInputCheck;
-
 	public void Init(OcarinaInputCheck check)
 	{
-		ocarinaInputCheck = check;
+		Init(new St06Check(check));
 	}
 
 	/// <summary>
@@ -21,26 +15,6 @@ public class OcarinaInput : MonoBehaviour
 	/// </summary>
 	public void OcarinaInit()
 	{
-		pushes.Clear();
-	}
-
-	/// <summary>
-	/// 穴タップ時
-	/// </summary>
-	public void OnHole(GameObject obj)
-	{
-		AudioController.Play("door_btn");
-
-		int index = -1;
-		int.TryParse(obj.name, out index);
-		if (index == -1)
-			return;
-
-		pushes.Add(index);
-		// 答え合わせ
-		if (ocarinaInputCheck != null)
-		{
-			ocarinaInputCheck.Invoke(pushes);
-		}
+		PushedKeyClear();
 	}
 }

@@ -1,20 +1,9 @@
-using UnityEngine;
 using Xunit;
 
 public class Stage23Tests : PlayTest
 {
     [Fact]
-    public void Keys592OpenTheDoor()
-    {
-        Start("Stage23");
-        Tap("鳥の置物", "鳥の置物台", "UpClose", "UpClose", "BackArrow", "部屋03扉", "クリアドア", "5", "9", "2");
-
-        Assert.Contains("[clear screen] stage 23 cleared", Seen);
-        Assert.Equal(1, Pref("ステージ23_クリア"));
-    }
-
-    [Fact]
-    public void AWrongThreeShowsTheErrorLampAndStartsAgain()
+    public void AWrongThreeShowsTheErrorLampThenKeys592OpenTheDoor()
     {
         Start("Stage23");
         Tap("クリアドア", "2", "5");
@@ -25,5 +14,6 @@ public class Stage23Tests : PlayTest
 
         Tap("5", "9", "2");
         Assert.Contains("[clear screen] stage 23 cleared", Seen);
+        Assert.Equal(1, Pref("ステージ23_クリア"));
     }
 }

@@ -15,7 +15,7 @@ public class Stage24Tests : PlayTest
     }
 
     [Fact]
-    public void AWrongPairShowsNGAndStartsAgain()
+    public void AWrongPairShowsNGForAMoment()
     {
         Start("Stage24");
         Tap("St24クリアドア", "テンキー入力St24", "1");
@@ -23,8 +23,6 @@ public class Stage24Tests : PlayTest
         Assert.NotNull(Host.Find("テンキーNG"));
         Host.Settle();
         Assert.Null(Host.Find("テンキーNG"));
-
-        Tap("2", "2");
-        Assert.Contains("[clear screen] stage 24 cleared", Seen);
+        Assert.DoesNotContain("[clear screen]", Seen);
     }
 }

@@ -7,16 +7,12 @@ using UnityEngine;
 public class HintTextDL : MonoBehaviour
 {
     Dictionary<string, string> datas = new Dictionary<string, string>();
-    int stageid = 0;
-    string[] paths = new string[0];
 
     /// <summary>
-    /// Keeps the stage and the text paths the texts would come from (nothing is fetched).
+    /// The stage and the text paths the texts would come from: nothing is fetched.
     /// </summary>
     public void Init(int _stageid, string[] _paths)
     {
-        stageid = _stageid;
-        paths = _paths ?? new string[0];
     }
 
     /// <summary>

@@ -14,29 +14,28 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Lines go to EngineHost.Log (and the console when EngineHost.Echo).</summary>
+    /// <summary>Lines go to EngineHost.Log.</summary>
     public class Debug
     {
-        static void Write(string kind, object message)
+        static void Write(object message)
         {
             string line = message == null ? "Null" : message.ToString();
             EngineHost.Log.Add(line);
-            if (EngineHost.Echo) Console.WriteLine(kind + line);
         }
 
         public static void Log(object message)
         {
-            Write("", message);
+            Write(message);
         }
 
         public static void LogWarning(object message)
         {
-            Write("Warning: ", message);
+            Write(message);
         }
 
         public static void LogError(object message)
         {
-            Write("Error: ", message);
+            Write(message);
         }
     }
 

@@ -2,12 +2,12 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// An orthographic view of the host screen (EngineHost.SetScreenSize): the screen's height
+    /// An orthographic view of the host screen (1080 x 1920): the screen's height
     /// spans 2 × orthographicSize world units around the camera's position.
     /// </summary>
     public sealed class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5f;
+        public float orthographicSize { get; } = 5f;
 
         internal float aspect
         {

@@ -20,9 +20,6 @@ namespace UnityEngine
         /// <summary>The addresses given to Application.OpenURL.</summary>
         public static List<string> OpenedURLs { get; } = new List<string>();
 
-        /// <summary>Print log lines to the console as well.</summary>
-        public static bool Echo { get; set; }
-
         /// <summary>
         /// Destroys every object and scene; clears time, touches, coroutines, the log and recorded
         /// URLs; screen back to 1080 x 1920; PlayerPrefs read again from GAME_PREFS_DIR. Scene
@@ -53,12 +50,6 @@ namespace UnityEngine
         {
             for (int i = 0; i < maxFrames && !done(); i++) Engine.StepFrame();
             return done();
-        }
-
-        public static void SetScreenSize(int width, int height)
-        {
-            Engine.screenwidth = width;
-            Engine.screenheight = height;
         }
 
         /// <summary>The touch is in Input.touches for the next stepped frame only.</summary>

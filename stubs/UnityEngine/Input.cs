@@ -9,11 +9,6 @@ namespace UnityEngine
             get { return EngineHost.DeltaTime; }
         }
 
-        public static float time
-        {
-            get { return (float)Engine.time; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)Engine.time; }
@@ -45,11 +40,6 @@ namespace UnityEngine
         public static Touch[] touches
         {
             get { return (Touch[])Engine.touches.Clone(); }
-        }
-
-        public static int touchCount
-        {
-            get { return Engine.touches.Length; }
         }
 
         public static Touch GetTouch(int index)

@@ -30,11 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this) Engine.StopCoroutine(routine);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray()) Engine.StopCoroutine(co);

@@ -68,8 +68,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
 
-        public Vector2 point { get; internal set; }
-
         public Transform transform
         {
             get { return collider != null ? collider.transform : null; }
@@ -130,11 +128,7 @@ namespace UnityEngine
                 }
             }
             RaycastHit2D hit = new RaycastHit2D();
-            if (best != null)
-            {
-                hit.collider = best;
-                hit.point = new Vector2(origin.x + dir.x * bestd, origin.y + dir.y * bestd);
-            }
+            hit.collider = best;
             return hit;
         }
     }
@@ -157,7 +151,6 @@ namespace UnityEngine
         public int value
         {
             get { return mask; }
-            set { mask = value; }
         }
 
         public static implicit operator int(LayerMask m)
@@ -173,15 +166,6 @@ namespace UnityEngine
         public static string LayerToName(int layer)
         {
             return Engine.layernames.TryGetValue(layer, out string n) ? n : "";
-        }
-
-        public static int NameToLayer(string layerName)
-        {
-            foreach (var kv in Engine.layernames)
-            {
-                if (kv.Value == layerName) return kv.Key;
-            }
-            return -1;
         }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Material material
         {
             get { return mat ?? (mat = new Material()); }
-            set { mat = value; }
         }
 
         /// <summary>Centred on the transform; empty here (subclasses size it).</summary>

@@ -17,11 +17,6 @@ namespace UnityEngine.SceneManagement
             this.data = data;
         }
 
-        internal SceneData Data
-        {
-            get { return data; }
-        }
-
         public string name
         {
             get { return data?.name; }
@@ -70,11 +65,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             Engine.RequestLoad(sceneName, mode, null);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
