@@ -1,6 +1,6 @@
-// Stage10: the whole pyramid, starting in the clear room 単独部屋04. The gem, under a pot, goes into the statue's
-// eye (左部屋01); its light reaches the floor picture (中央部屋01) when the jar has been moved by
-// OnPod; the lit picture is dug, its lid opened (IsCleared), and the clear door in 単独部屋04 opens.
+// Stage10: the whole pyramid, starting in the clear room 単独部屋04. The gem, under a pot, goes into
+// the statue's eye (左部屋01); its light reaches the floor picture (中央部屋01) when the jar has been
+// moved by OnPod; the lit picture is dug, its lid opened (IsCleared), and the clear door in 単独部屋04 opens.
 // The sand heap hides collection item 02.
 using EscapeSystem;
 using UnityEngine;
