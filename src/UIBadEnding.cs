@@ -112,6 +112,15 @@ public class UIBadEnding : MonoBehaviour
     }
 
     /// <summary>
+    /// Back in the app (from the review page) the buttons work again; not while a fade is
+    /// changing the scene.
+    /// </summary>
+    private void OnApplicationPause(bool pauseStatus)
+    {
+        if (!pauseStatus && !CameraFade.IsActive) StartCoroutine(IButtonCollActive());
+    }
+
+    /// <summary>
     /// リビューボタン
     /// </summary>
     public void OnReview()

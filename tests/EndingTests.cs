@@ -34,4 +34,20 @@ public class EndingTests : PlayTest
 
         Assert.Contains("[scene] Home", Seen);
     }
+
+    [Fact]
+    public void EndingButtonsWorkAgainAfterReviewAndBackToTheApp()
+    {
+        Start("ED_BAD");
+        Tap("BADFrame", "BADFrame", "BADFrame", "Review");
+        Host.Pause();
+        Tap("Title");
+        Assert.Contains("[scene] Home", Seen);
+
+        Start("ED");
+        Tap("EDFrame", "EDFrame", "EDFrame", "Page01No", "Page02No", "Review");
+        Host.Pause();
+        Tap("Select");
+        Assert.Contains("[scene] Select", Seen);
+    }
 }

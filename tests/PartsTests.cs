@@ -260,6 +260,7 @@ public class PartsTests : PlayTest
         EngineHost.Step(2);
         Assert.Equal(3, axes.Count);
         Assert.Equal(Vector3.zero, joystick.JoyStickInfo.localPosition);
+        Assert.Equal(Vector2.zero, joystick.Axis);
     }
 
     [Fact]

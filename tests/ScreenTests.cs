@@ -109,6 +109,17 @@ public class ScreenTests : PlayTest
     }
 
     [Fact]
+    public void MenuAnswerWithTheAnswerButtonLeftEmptyStillAnswers()
+    {
+        Start("Stage01");
+        var menu = BaseGameManager.Instance.GetUIManager.GetMenu;
+        Kit.Set(menu, "button", Kit.Set(Kit.Get(menu, "button"), "answer", null));
+        Tap("Home", "MenuAnswer");
+        Assert.True(menu.IsAnswewr);
+        Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void Ending20GoesToSelectOnAnyTap()
     {
         Start("Ending20");

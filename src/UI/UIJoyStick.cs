@@ -79,6 +79,7 @@ namespace UI
         public void JoyStickUp()
         {
             istouch = false;
+            Axis = Vector2.zero;
             JoyStickInfo.localPosition = Vector3.zero;
         }
 

@@ -120,8 +120,8 @@ namespace UI
         {
             if (CameraFade.IsActive) return;
 
-            // Back has two modes: with the hint web view showing it only closes that view and
-            // brings the rectangle ad back, leaving the menu open.
+            // Back has two modes: with the hint web view showing it only closes that view (as
+            // OnHintClose does) and brings the rectangle ad back, leaving the menu open.
             if (!hintwebview.ViewStat)
             {
                 IsActive = false;
@@ -154,6 +154,7 @@ namespace UI
             else
             {
                 hintwebview.Hide();
+                hintclose.SetActive(false);
 
                 if (Singleton<AdManager>.Instance != null)
                 {
@@ -225,9 +226,11 @@ namespace UI
             if (CameraFade.IsActive) return;
 
             IsAnswewr = true;
-            button.answer.SetActive(false, false);
             if (button.answer != null)
+            {
+                button.answer.SetActive(false, false);
                 button.answer.EventExecute();
+            }
         }
 
         public void SetBackEvent(EventDelegate.Callback callback)

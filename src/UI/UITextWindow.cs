@@ -283,6 +283,8 @@ namespace UI
                     {
                         IsSendButton = true;
                     }
+                    // Auto mode keeps the previous line until the next one starts typing.
+                    windowlabel.Label = string.Empty;
                     for (int cl = 0; cl < textdata.text.Length; cl++)
                     {
                         string charstr = textdata.text[cl].ToString();

@@ -37,7 +37,7 @@ namespace UI.StageSelect
             // building finishes.
             yield return StartCoroutine(Init());
             CameraFade.IsFadeLock = false;
-            if (Singleton<AdManager>.Instance != null)
+            if (Singleton<AdInterstitial>.Instance != null)
             {
                 Singleton<AdInterstitial>.Instance.StageSelectAdShow();
             }
