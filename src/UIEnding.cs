@@ -162,15 +162,6 @@ public class UIEnding : MonoBehaviour
     }
 
     /// <summary>
-    /// Back in the app (from the review page) the buttons work again; not while a fade is
-    /// changing the scene.
-    /// </summary>
-    private void OnApplicationPause(bool pauseStatus)
-    {
-        if (!pauseStatus && !CameraFade.IsActive) StartCoroutine(IButtonCollActive());
-    }
-
-    /// <summary>
     /// リビューボタン
     /// </summary>
     public void OnReview()
@@ -179,6 +170,7 @@ public class UIEnding : MonoBehaviour
 
         string reviewurl = PlayerPrefs.GetString("reviewurl");  //ios用保存値使用
         Application.OpenURL(reviewurl);
+        StartCoroutine(IButtonCollActive());
     }
 
     /// <summary>
