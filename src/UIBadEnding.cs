@@ -121,6 +121,7 @@ public class UIBadEnding : MonoBehaviour
 
         string reviewurl = PlayerPrefs.GetString("reviewurl");  //ios用保存値使用
         Application.OpenURL(reviewurl);
+        StartCoroutine(IButtonCollActive());
     }
 
     /// <summary>

@@ -170,6 +170,7 @@ public class UIEnding : MonoBehaviour
 
         string reviewurl = PlayerPrefs.GetString("reviewurl");  //ios用保存値使用
         Application.OpenURL(reviewurl);
+        StartCoroutine(IButtonCollActive());
     }
 
     /// <summary>
