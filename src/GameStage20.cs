@@ -393,17 +393,16 @@ public class GameStage20 : BaseGameManager
 	{
 		yield return CoroutineCommon.Wait(2f);
 		bg_collectionnet.IsActive = false;
-		// If the collection piece was already taken in an earlier run, it is not shown again.
-		// Input then stays locked and the fire stays visible, because the unlock is inside this
-		// branch.
+		// If the collection piece was already taken in an earlier run, it is not shown again; the
+		// fire is put out and input unlocked either way.
 		if( PlayerPrefs.GetInt("コレクション04", 0) != 1 )
 		{
 			bg_collection04.IsActive = true;
 			bg_collection04.GetObjComponent<TweenPosition>().PlayForward();
 			yield return CoroutineCommon.Wait(2.2f);
-			bg_collectionfire.IsActive = false;
-			EventLock(false);
 		}
+		bg_collectionfire.IsActive = false;
+		EventLock(false);
 	}
 	public void OnCollection()
 	{

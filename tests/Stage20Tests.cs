@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class Stage20Tests : PlayTest
@@ -16,6 +17,17 @@ public class Stage20Tests : PlayTest
         Assert.Contains("[clear screen] stage 20 cleared", Seen);
         Assert.Equal(1, Pref("ステージ20_クリア"));
         Assert.Equal(1, Pref("ステージ21_解放"));
+    }
+
+    [Fact]
+    public void WebBurntAfterThePieceWasTakenInAnEarlierRunPutsOutTheFireAndUnlocks()
+    {
+        PlayerPrefs.SetInt("コレクション04", 1);
+        PlayerPrefs.Save();
+        Start("Stage20");
+        Tap("松明", "UpClose", "BackArrow", "BackArrow", "BackArrow", "LeftArrow", "コレクション蜘蛛の巣");
+        Assert.Null(Host.Find("コレクション炎"));
+        Tap("RightArrow");
     }
 
     [Fact]
