@@ -216,10 +216,11 @@ public class GameStage05 : BaseGameManager
 		movepos.z = myselfpos.z;
 		movepos.y = myselfpos.y;
 		// Clamped between the two targets. Reaching or passing targets[0] marks the ladder as
-		// placed; any position in between clears the flag again.
+		// placed; any other position clears the flag again.
 		if(movepos.x <= targets[1].position.x)
 		{
 			movepos.x = targets[1].position.x;
+			Session.SetBoolean("はしごOK",false);
 		}
 		else if(movepos.x >= targets[0].position.x)
 		{
