@@ -216,11 +216,10 @@ public class GameStage07 : BaseGameManager
             bg_waterpod.IsActive = true;
             Session.SetBoolean("水瓶", true);
             EventLock(true);
-            StartCoroutine(IWater());
+            yield return StartCoroutine(IWater());
         }
 
-        // This unlock also runs on the filled-jar path, so input is freed before IWater finishes
-        // its 1.2 s wait.
+        // On the filled-jar path this runs only after IWater has finished its 1.2 s wait.
         EventLock(false);
 	}
 
