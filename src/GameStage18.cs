@@ -207,6 +207,7 @@ public class GameStage18 : BaseGameManager
         // Taps on the wall do nothing until the pickaxe is held.
         if (Session.GetBoolean("アイテムつるはしSt18"))
         {
+            bg_holebefore.IsActive = false;
             bg_holeafter.IsActive = true;
             AudioController.Play("ice_ax");
             Session.SetBoolean("穴開いた", true);
