@@ -90,6 +90,8 @@ public class GameStage22 : BaseGameManager
 
         TenkeySt22 tenkey = GetUpScreen.GetUpObjComponent<TenkeySt22>("テンキーSt22", "テンキーマネ");
         tenkey.Init(TenkeyCheck);
+
+        SetSerif();
     }
 
     protected override IEnumerator IFadeEnd()
@@ -108,7 +110,7 @@ public class GameStage22 : BaseGameManager
     }
 
     /// <summary>
-    /// SetSerif is never called in this class, so the tool's text window is never registered here.
+    /// Called from IInit: the tool's close-up shows its text line.
     /// </summary>
     private void SetSerif()
     {
