@@ -169,26 +169,26 @@ public class GameStage24 : BaseGameManager
     {
         if (pushedkey.Count == answers.Count)
         {
-            // Membership test: each pushed key must appear somewhere in answers. Both 2,3 and 3,2
-            // pass, and so do 2,2 and 3,3, because duplicates are not counted.
+            // Membership test: each answer must appear somewhere in the pushed keys. Both 2,3 and
+            // 3,2 pass; 2,2 and 3,3 do not, because one answer is missing.
             bool result = false;
 
-            for (int i = 0; i < pushedkey.Count; i++)
+            for (int i = 0; i < answers.Count; i++)
             {
-                for (int j = 0; j < answers.Count; j++)
+                for (int j = 0; j < pushedkey.Count; j++)
                 {
-                    if (pushedkey[i] == answers[j])
+                    if (answers[i] == pushedkey[j])
                     {
                         result = true;
                         break;
                     }
 
-                    // Reset on each non-matching answer so result reflects only whether a match
-                    // was found for the current key.
+                    // Reset on each non-matching key so result reflects only whether a match
+                    // was found for the current answer.
                     result = false;
                 }
 
-                // Stop at the first pushed key with no match in answers.
+                // Stop at the first answer with no match in the pushed keys.
                 if (!result)
                 {
                     break;
