@@ -197,7 +197,8 @@ public class CottageTenkeySt13 : MonoBehaviour {
                 keys[6] == "8")
             {
                 AudioController.Play("Clear");
-                // On success tenkeycnt is left at 7 and the keys are not cleared.
+                // On success the count restarts too; the keys are not cleared.
+                tenkeycnt = 0;
                 Singleton<BaseGameManager>.Instance.ReceiveResult();
             }else
             {

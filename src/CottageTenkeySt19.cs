@@ -61,6 +61,7 @@ public class CottageTenkeySt19 : MonoBehaviour {
         if (tenkeycnt >= 3) {
             if (keys[0] == "右" && keys[1] == "中" && keys[2] == "左") {
                 AudioController.Play("Clear");
+                tenkeycnt = 0;
                 Singleton<BaseGameManager>.Instance.ReceiveResult();
             } else {
                 AudioController.Play("Error");

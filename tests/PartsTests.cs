@@ -67,6 +67,18 @@ public class PartsTests : PlayTest
         Assert.Contains("[result] received", Seen);
     }
 
+    [Theory]
+    [InlineData("St13", "4 1 2 3 6 5 8", "1*7")]
+    [InlineData("St19", "右 中 左", "左 中 右")]
+    public void KeypadTakesAFreshEntryAfterItsAnswer(string keypad, string answer, string wrong)
+    {
+        Start("Parts");
+        Tap(keypad);
+        Tap(Keys(answer));
+        Tap(Keys(wrong));
+        Assert.Equal("Error", LastSound);
+    }
+
     [Fact]
     public void BottleShipTakesHeldFlagsByColourAndGivesThemBackAfterAWrongOrder()
     {
