@@ -54,7 +54,8 @@ public class FlickTest : MonoBehaviour {
     }
 
     public void OnRelease(){
-        if (!isdown)
+        // A release seen later than interval seconds after the press is no flick: no move is taken.
+        if (!isdown || Time.realtimeSinceStartup - starttime > interval)
         {
             return;
         }
@@ -127,6 +128,8 @@ public class FlickTest : MonoBehaviour {
             }else{
 				flickdir = new Vector3(0,0,0);
 			}
+        }else{
+            flickdir = new Vector3(0,0,0);
         }
     }
 
@@ -169,6 +172,7 @@ public class FlickTest : MonoBehaviour {
         if(movecnt >= 6){
             // From the start cell 5 this path is down, left, up, up, right, down.
             if(moves[0] == "8" && moves[1] == "7" && moves[2] == "4" && moves[3] == "1" && moves[4] == "2" && moves[5] == "5"){ 
+                movecnt = 0;
                 BaseGameManager.Instance.ReceiveResult();           
             }else{
                 AudioController.Play("Error");

@@ -127,6 +127,26 @@ public class PartsTests : PlayTest
     }
 
     [Fact]
+    public void FlickTileTakesNoMoveFromASlowPressOrATapAndANewPathAfterItsAnswer()
+    {
+        Start("Parts");
+        Tap("Flick");
+        Transform tile = Host.Find("タイル").transform;
+        Vector3 start = tile.position;
+        Assert.True(Host.Drag(new[] { "タイル" }.Concat(Enumerable.Repeat("0,0", 70)).Append("タイル/上").ToArray()));
+        Assert.True(Vector3.Distance(start, tile.position) < 1e-4f);
+
+        Assert.True(Host.Drag("タイル", "タイル", "タイル/下"));
+        Vector3 down = tile.position;
+        Tap("タイル");
+        Assert.True(Vector3.Distance(down, tile.position) < 1e-4f);
+
+        foreach (string move in "左 上 上 右 下 上".Split(' ')) Assert.True(Host.Drag("タイル", "タイル", "タイル/" + move));
+        Assert.Single(Seen.Split("[result] received")[1..]);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void KeyLightIsOnWhileItsKeyIsHeld()
     {
         Start("Parts");
