@@ -75,8 +75,8 @@ public class EffectCloud : GameExtention.BaseObject {
 		tweener.to.x = rang.xMin - GetRenderer.bounds.size.x / 2;
 		tweener.to.y = LocalPosition.y;
 		
-		float min = Mathf.Abs(Mathf.Min(tweener.to.x, tweener.from.x));
-		float max = Mathf.Abs(Mathf.Max (tweener.to.x, tweener.from.x));
+		float min = Mathf.Min(tweener.to.x, tweener.from.x);
+		float max = Mathf.Max (tweener.to.x, tweener.from.x);
 		// Wider sprites move slower: a width of 10 doubles the duration.
 		float duration = (max - min) * Random.Range (10f, 20f) * (1 + GetRenderer.bounds.size.x / 10);
 		

@@ -242,15 +242,21 @@ public class PartsTests : PlayTest
         GameObject rock = Host.Find("落石");
         var render = rock.GetComponent<SpriteRenderer>();
         var tween = rock.GetComponent<TweenPosition>();
+        var col = rock.GetComponent<Collider2D>();
         Assert.True(EngineHost.StepUntil(() => !render.enabled, 200));
         Assert.True(EngineHost.StepUntil(() => render.enabled, 600));
-        Assert.True(tween.enabled);
+        Assert.True(tween.enabled && col.enabled);
 
         EngineHost.Step(119);
         Assert.True(render.enabled);
         EngineHost.Step(2);
-        Assert.False(render.enabled);
+        Assert.False(render.enabled || col.enabled);
         Assert.True(Vector3.Distance(tween.from, rock.transform.localPosition) < 1e-5f);
+
+        // Init (a stage's room move) hides a falling rock at once
+        Assert.True(EngineHost.StepUntil(() => render.enabled, 600));
+        rock.transform.parent.GetComponent<QuakeRock>().Init();
+        Assert.False(render.enabled || col.enabled);
     }
 
     [Fact]
@@ -333,13 +339,16 @@ public class PartsTests : PlayTest
         Start("PartsMisc");
         var cloud = Host.Find("雲").GetComponent<EffectCloud>();
         int passes = 0;
-        cloud.Init(cloud.transform.parent, new Rect(0, 0, 0.2f, 0.2f), c => passes++);
+        cloud.Init(cloud.transform.parent, new Rect(-0.2f, 0, 0.4f, 0.2f), c => passes++);
         float x = cloud.LocalPosition.x;
         EngineHost.Step(5);
         Assert.True(cloud.LocalPosition.x < x);
 
         Assert.True(EngineHost.StepUntil(() => passes == 1, 600));
         Assert.True(cloud.LocalPosition.x > 0.2f);
+        // 10 to 20 s for each unit of the way, from right of zero to left of it
+        var tween = cloud.GetComponent<TweenPosition>();
+        Assert.InRange(tween.duration / (tween.from.x - tween.to.x), 10f, 21f);
     }
 
     [Fact]
