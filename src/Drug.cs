@@ -39,8 +39,8 @@ public class Drug : MonoBehaviour
 	void OnMouseUp(){
 		TweenPosition pos01 = this.Test_01.GetComponent< TweenPosition >();
 		TweenPosition pos02 = this.Test_02.GetComponent< TweenPosition >();
-		pos01.from = new Vector3( this.currnet_x, this.currnet_y, currnet_z );
-		pos02.from = new Vector3( this.currnet_x + 1.25f, this.currnet_y, currnet_z );
+		pos01.from = this.Test_01.transform.localPosition;
+		pos02.from = this.Test_02.transform.localPosition;
 		pos01.ResetToBeginning();
 		pos02.ResetToBeginning();
 		pos01.enabled = true;

@@ -32,7 +32,7 @@ public class TenkeySt20 : MonoBehaviour
 		AudioController.Play("door_btn");
 
 		int index = -1;
-		int.TryParse(objname, out index);
+		if (!int.TryParse(objname, out index)) index = -1;
 		if (index == -1)
 			return;
 
