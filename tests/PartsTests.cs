@@ -67,6 +67,18 @@ public class PartsTests : PlayTest
         Assert.Contains("[result] received", Seen);
     }
 
+    [Theory]
+    [InlineData("St13", "4 1 2 3 6 5 8", "1*7")]
+    [InlineData("St19", "右 中 左", "左 中 右")]
+    public void KeypadTakesAFreshEntryAfterItsAnswer(string keypad, string answer, string wrong)
+    {
+        Start("Parts");
+        Tap(keypad);
+        Tap(Keys(answer));
+        Tap(Keys(wrong));
+        Assert.Equal("Error", LastSound);
+    }
+
     [Fact]
     public void BottleShipTakesHeldFlagsByColourAndGivesThemBackAfterAWrongOrder()
     {
@@ -112,6 +124,26 @@ public class PartsTests : PlayTest
 
         Flick("下 左 上 上 右 下");
         Assert.Contains("[result] received", Seen);
+    }
+
+    [Fact]
+    public void FlickTileTakesNoMoveFromASlowPressOrATapAndANewPathAfterItsAnswer()
+    {
+        Start("Parts");
+        Tap("Flick");
+        Transform tile = Host.Find("タイル").transform;
+        Vector3 start = tile.position;
+        Assert.True(Host.Drag(new[] { "タイル" }.Concat(Enumerable.Repeat("0,0", 70)).Append("タイル/上").ToArray()));
+        Assert.True(Vector3.Distance(start, tile.position) < 1e-4f);
+
+        Assert.True(Host.Drag("タイル", "タイル", "タイル/下"));
+        Vector3 down = tile.position;
+        Tap("タイル");
+        Assert.True(Vector3.Distance(down, tile.position) < 1e-4f);
+
+        foreach (string move in "左 上 上 右 下 上".Split(' ')) Assert.True(Host.Drag("タイル", "タイル", "タイル/" + move));
+        Assert.Single(Seen.Split("[result] received")[1..]);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
     }
 
     [Fact]
@@ -210,15 +242,21 @@ public class PartsTests : PlayTest
         GameObject rock = Host.Find("落石");
         var render = rock.GetComponent<SpriteRenderer>();
         var tween = rock.GetComponent<TweenPosition>();
+        var col = rock.GetComponent<Collider2D>();
         Assert.True(EngineHost.StepUntil(() => !render.enabled, 200));
         Assert.True(EngineHost.StepUntil(() => render.enabled, 600));
-        Assert.True(tween.enabled);
+        Assert.True(tween.enabled && col.enabled);
 
         EngineHost.Step(119);
         Assert.True(render.enabled);
         EngineHost.Step(2);
-        Assert.False(render.enabled);
+        Assert.False(render.enabled || col.enabled);
         Assert.True(Vector3.Distance(tween.from, rock.transform.localPosition) < 1e-5f);
+
+        // Init (a stage's room move) hides a falling rock at once
+        Assert.True(EngineHost.StepUntil(() => render.enabled, 600));
+        rock.transform.parent.GetComponent<QuakeRock>().Init();
+        Assert.False(render.enabled || col.enabled);
     }
 
     [Fact]
@@ -302,13 +340,16 @@ public class PartsTests : PlayTest
         Start("PartsMisc");
         var cloud = Host.Find("雲").GetComponent<EffectCloud>();
         int passes = 0;
-        cloud.Init(cloud.transform.parent, new Rect(0, 0, 0.2f, 0.2f), c => passes++);
+        cloud.Init(cloud.transform.parent, new Rect(-0.2f, 0, 0.4f, 0.2f), c => passes++);
         float x = cloud.LocalPosition.x;
         EngineHost.Step(5);
         Assert.True(cloud.LocalPosition.x < x);
 
         Assert.True(EngineHost.StepUntil(() => passes == 1, 600));
         Assert.True(cloud.LocalPosition.x > 0.2f);
+        // 10 to 20 s for each unit of the way, from right of zero to left of it
+        var tween = cloud.GetComponent<TweenPosition>();
+        Assert.InRange(tween.duration / (tween.from.x - tween.to.x), 10f, 21f);
     }
 
     [Fact]
