@@ -120,8 +120,8 @@ namespace UI
         {
             if (CameraFade.IsActive) return;
 
-            // Back has two modes: with the hint web view showing it only closes that view (as
-            // OnHintClose does) and brings the rectangle ad back, leaving the menu open.
+            // Back has two modes: with the hint web view showing it only closes that view through
+            // OnHintClose, which brings the rectangle ad back, leaving the menu open.
             if (!hintwebview.ViewStat)
             {
                 IsActive = false;
@@ -153,13 +153,7 @@ namespace UI
             }
             else
             {
-                hintwebview.Hide();
-                hintclose.SetActive(false);
-
-                if (Singleton<AdManager>.Instance != null)
-                {
-                    Singleton<AdManager>.Instance.RectangleShow("レクタングル");
-                }
+                OnHintClose();
             }
         }
 
