@@ -123,12 +123,12 @@ public class GameStage01 : BaseGameManager
     /// </summary>
     private void SetSerif()
     {
-        EscapeSystem.UpObj upobj = GetUpScreen.GetUpObj("石像アップ");
-        upobj.AddShowEvent(() => TextWindowShow("ステージ1", "腕の動く像"));
-        EscapeSystem.UpObj upobj2 = GetUpScreen.GetUpObj("床絵St01");
-        upobj2.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
-        EscapeSystem.UpObj upobj3 = GetUpScreen.GetUpObj("土器02St02");
-        upobj3.AddShowEvent(() => TextWindowShow("ステージ2", "底面が円形の置物"));
+        EscapeSystem.UpObj statue = GetUpScreen.GetUpObj("石像アップ");
+        statue.AddShowEvent(() => TextWindowShow("ステージ1", "腕の動く像"));
+        EscapeSystem.UpObj floorpic = GetUpScreen.GetUpObj("床絵St01");
+        floorpic.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
+        EscapeSystem.UpObj ornament02 = GetUpScreen.GetUpObj("土器02St02");
+        ornament02.AddShowEvent(() => TextWindowShow("ステージ2", "底面が円形の置物"));
     }
 
     /// <summary>

@@ -141,14 +141,14 @@ public class GameStage02 : BaseGameManager
     /// </summary>
     private void SetSerif()
     {
-        EscapeSystem.UpObj upobj1 = GetUpScreen.GetUpObj("土器01St02");
-        upobj1.AddShowEvent(() => TextWindowShow("ステージ2", "底面が四角の置物"));
-        EscapeSystem.UpObj upobj2 = GetUpScreen.GetUpObj("土器02St02");
-        upobj2.AddShowEvent(() => TextWindowShow("ステージ2", "底面が円形の置物"));
-        EscapeSystem.UpObj upobj3 = GetUpScreen.GetUpObj("土器03St02");
-        upobj3.AddShowEvent(() => TextWindowShow("ステージ2", "底面が三角の置物"));
-        EscapeSystem.UpObj upobj4 = GetUpScreen.GetUpObj("柱St02");
-        upobj4.AddShowEvent(() => TextWindowShow("ステージ2", "台座"));
+        EscapeSystem.UpObj ornament01 = GetUpScreen.GetUpObj("土器01St02");
+        ornament01.AddShowEvent(() => TextWindowShow("ステージ2", "底面が四角の置物"));
+        EscapeSystem.UpObj ornament02 = GetUpScreen.GetUpObj("土器02St02");
+        ornament02.AddShowEvent(() => TextWindowShow("ステージ2", "底面が円形の置物"));
+        EscapeSystem.UpObj ornament03 = GetUpScreen.GetUpObj("土器03St02");
+        ornament03.AddShowEvent(() => TextWindowShow("ステージ2", "底面が三角の置物"));
+        EscapeSystem.UpObj pillar = GetUpScreen.GetUpObj("柱St02");
+        pillar.AddShowEvent(() => TextWindowShow("ステージ2", "台座"));
     }
 
     /// <summary>

@@ -120,12 +120,12 @@ public class GameStage03 : BaseGameManager
     /// </summary>
     private void SetSerif()
     {
-        EscapeSystem.UpObj upobj1 = GetUpScreen.GetUpObj("アイテム松明St03");
-        upobj1.AddShowEvent(() => TextWindowShow("ステージ3", "松明"));
-        EscapeSystem.UpObj upobj2 = GetUpScreen.GetUpObj("壁絵St03");
-        upobj2.AddShowEvent(() => TextWindowShow("ステージ3", "壁画"));
-        EscapeSystem.UpObj upobj3 = GetUpScreen.GetUpObj("床絵St01");
-        upobj3.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
+        EscapeSystem.UpObj firewood = GetUpScreen.GetUpObj("アイテム松明St03");
+        firewood.AddShowEvent(() => TextWindowShow("ステージ3", "松明"));
+        EscapeSystem.UpObj picture = GetUpScreen.GetUpObj("壁絵St03");
+        picture.AddShowEvent(() => TextWindowShow("ステージ3", "壁画"));
+        EscapeSystem.UpObj floorpic = GetUpScreen.GetUpObj("床絵St01");
+        floorpic.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
     }
 
     /// <summary>

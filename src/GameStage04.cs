@@ -114,12 +114,12 @@ public class GameStage04 : BaseGameManager
     /// </summary>
     private void SetSerif()
     {
-        EscapeSystem.UpObj upobj1 = GetUpScreen.GetUpObj("アイテムスコップSt04");
-        upobj1.AddShowEvent(() => TextWindowShow("ステージ4", "スコップ"));
-        EscapeSystem.UpObj upobj2 = GetUpScreen.GetUpObj("砂山St04");
-        upobj2.AddShowEvent(() => TextWindowShow("ステージ4", "砂山"));
-        EscapeSystem.UpObj upobj3 = GetUpScreen.GetUpObj("アイテムオカリナSt04");
-        upobj3.AddShowEvent(() =>
+        EscapeSystem.UpObj scop = GetUpScreen.GetUpObj("アイテムスコップSt04");
+        scop.AddShowEvent(() => TextWindowShow("ステージ4", "スコップ"));
+        EscapeSystem.UpObj sand = GetUpScreen.GetUpObj("砂山St04");
+        sand.AddShowEvent(() => TextWindowShow("ステージ4", "砂山"));
+        EscapeSystem.UpObj ocarina = GetUpScreen.GetUpObj("アイテムオカリナSt04");
+        ocarina.AddShowEvent(() =>
             {
                 // Which dialogue is shown depends on the "オカリナ砂取れた" session flag, which is read
                 // each time the close-up opens.
@@ -128,8 +128,8 @@ public class GameStage04 : BaseGameManager
                 else
                     TextWindowShow("ステージ4", "砂のつまったオカリナ");
             });
-        EscapeSystem.UpObj upobj4 = GetUpScreen.GetUpObj("床絵St01");
-        upobj4.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
+        EscapeSystem.UpObj floorpic = GetUpScreen.GetUpObj("床絵St01");
+        floorpic.AddShowEvent(() => TextWindowShow("ステージ1", "壁画"));
     }
 
     /// <summary>
