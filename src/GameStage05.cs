@@ -111,8 +111,8 @@ public class GameStage05 : BaseGameManager
 	void SetSerif()
 	{
 		// 絵画
-		UpObj DoorCtlPic = GetUpScreen.GetUpObj("絵画St05");
-		DoorCtlPic.AddShowEvent(() =>{
+		UpObj art = GetUpScreen.GetUpObj("絵画St05");
+		art.AddShowEvent(() =>{
 			if(!Session.GetBoolean("絵画回転",false))
 			{
 				// セリフ
@@ -125,8 +125,8 @@ public class GameStage05 : BaseGameManager
 			}
 		});
 		// 瓶
-		UpObj DoorCtlBottle = GetUpScreen.GetUpObj("アイテム水瓶St05");
-		DoorCtlBottle.AddShowEvent(() =>{
+		UpObj vessel = GetUpScreen.GetUpObj("アイテム水瓶St05");
+		vessel.AddShowEvent(() =>{
 			TextWindowShow("ステージ5","水瓶");
 		});
 	}

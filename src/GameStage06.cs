@@ -77,29 +77,29 @@ public class GameStage06 : BaseGameManager
 	void SetSerif()
 	{
 		// 布巾
-		UpObj DoorCtlCloth = GetUpScreen.GetUpObj("アイテム布巾St06");
-		DoorCtlCloth.AddShowEvent(() =>{
+		UpObj cloth = GetUpScreen.GetUpObj("アイテム布巾St06");
+		cloth.AddShowEvent(() =>{
 			TextWindowShow("ステージ6","布巾");
 		});
 		// 虫眼鏡
-		UpObj DoorCtlGlass = GetUpScreen.GetUpObj("アイテム虫眼鏡");
-		DoorCtlGlass.AddShowEvent(() =>{
+		UpObj glass = GetUpScreen.GetUpObj("アイテム虫眼鏡");
+		glass.AddShowEvent(() =>{
 			TextWindowShow("ステージ6","虫眼鏡");
 		});
 		// メジェド様
-		UpObj DoorCtlStatue = GetUpScreen.GetUpObj("石像St06");
-		DoorCtlStatue.AddShowEvent(() =>{
+		UpObj statue = GetUpScreen.GetUpObj("石像St06");
+		statue.AddShowEvent(() =>{
 			TextWindowShow("ステージ6","メジェド様");
 		});
 		// 瓶
-		UpObj DoorCtlBottle = GetUpScreen.GetUpObj("アイテムポッドSt07");
+		UpObj pod = GetUpScreen.GetUpObj("アイテムポッドSt07");
 		// Shows the stage 7 pot line because the pot picked up here belongs to stage 7.
-		DoorCtlBottle.AddShowEvent(() =>{
+		pod.AddShowEvent(() =>{
 			TextWindowShow("ステージ7","ツボ");
 		});
 		// 壁画
-		UpObj DoorCtlPic = GetUpScreen.GetUpObj("床絵St06");
-		DoorCtlPic.AddShowEvent(() =>{
+		UpObj floorpic = GetUpScreen.GetUpObj("床絵St06");
+		floorpic.AddShowEvent(() =>{
 			if(!Session.GetBoolean("汚れ取った",false))
 			{
 				// セリフ
