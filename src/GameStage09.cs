@@ -118,8 +118,8 @@ public class GameStage09 : BaseGameManager
 	/// <summary> 台詞登録 </summary>
 	private void SetSerif()
 	{
-		UpObj up_upmap = GetUpScreen.GetUpObj("床絵St09");
-		up_upmap.AddShowEvent(()=>{
+		UpObj up_floorpic = GetUpScreen.GetUpObj("床絵St09");
+		up_floorpic.AddShowEvent(()=>{
 			if(Session.GetBoolean("砂とった",false)){
 				TextWindowShow("ステージ9","壁画");
 			}else{

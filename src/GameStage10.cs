@@ -191,8 +191,8 @@ public class GameStage10 : BaseGameManager
 	/// <summary> 台詞登録 </summary>
 	private void SetSerif()
 	{
-		UpObj up_upmap = GetUpScreen.GetUpObj("アイテムジェムSt10");
-		up_upmap.AddShowEvent(()=>{
+		UpObj up_itemjem = GetUpScreen.GetUpObj("アイテムジェムSt10");
+		up_itemjem.AddShowEvent(()=>{
 			TextWindowShow("ステージ10","宝石");
 		});
 	}

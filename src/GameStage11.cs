@@ -77,8 +77,8 @@ public class GameStage11 : BaseGameManager
 	/// <summary> 台詞登録 </summary>
 	private void SetSerif()
 	{
-		UpObj up_upmap = GetUpScreen.GetUpObj("パネルSt11");
-		up_upmap.AddShowEvent(()=>{
+		UpObj up_panel = GetUpScreen.GetUpObj("パネルSt11");
+		up_panel.AddShowEvent(()=>{
 			TextWindowShow("ステージ11","扉上のパネル");
 		});
 	}
