@@ -67,10 +67,10 @@ public class GameStage05 : BaseGameManager
 		bg_target = GetBgObj.GetBgObjEvent("右部屋03","ターゲット");
 		// Child order matters: targets[0] is the right stop where the ladder counts as placed,
 		// targets[1] is the left clamp.
-		List<Transform> temps = bg_target.GetTransform.GetAllChildren<Transform>(true);
-		for (int i = 0; i < temps.Count; i++)
+		List<Transform> children = bg_target.GetTransform.GetAllChildren<Transform>(true);
+		for (int i = 0; i < children.Count; i++)
 		{
-			targets.Add(temps[i]);
+			targets.Add(children[i]);
 		}
 		bg_collection = GetBgObj.GetBgObjEvent("右部屋02","コレクションアイテム01");
 		// 上スクリーンオブジェクト
