@@ -389,11 +389,11 @@ public class GameStage07 : BaseGameManager
     }
 
     //0で右部屋01へ、1で部屋01へ
-    private IEnumerator IMoveFade(int num)
+    private IEnumerator IMoveFade(int stagenum)
     {
         yield return CameraFade.Trans(0.4f, onComp: () =>
         {
-            if (num == 0)
+            if (stagenum == 0)
             {
                 GetUIManager.GetMap.MapChange(3);
                 // The stage tag "部屋01_" is a separate stage key for the right room, not a typo of
@@ -405,7 +405,7 @@ public class GameStage07 : BaseGameManager
                 GetUIManager.ToolBar.Bottombar.LeftArrow.SetActive(false, false);
                 GetUIManager.ToolBar.Bottombar.RightArrow.SetActive(false, false);
             }
-            else if (num == 1)
+            else if (stagenum == 1)
             {
                 GetUIManager.GetMap.MapChange(2);
                 GetBgObj.ActiveStage("部屋01","中央部屋01");
