@@ -123,7 +123,7 @@ public class GameStage04 : BaseGameManager
             {
                 // Which dialogue is shown depends on the "オカリナ砂取れた" session flag, which is read
                 // each time the close-up opens.
-                if ((Session.GetBoolean("オカリナ砂取れた", false)))
+                if (Session.GetBoolean("オカリナ砂取れた", false))
                     TextWindowShow("ステージ4", "オカリナ");
                 else
                     TextWindowShow("ステージ4", "砂のつまったオカリナ");
