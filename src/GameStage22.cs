@@ -46,11 +46,10 @@ public class GameStage22 : BaseGameManager
     {
         // Answer sequence is 1, 0, 2, so a matching entry must push exactly those three keys in
         // that order.
-        List<int> tmp = new List<int>();
-        tmp.Add(1);
-        tmp.Add(0);
-        tmp.Add(2);
-        answers = tmp;
+        answers = new List<int>();
+        answers.Add(1);
+        answers.Add(0);
+        answers.Add(2);
     }
     protected override IEnumerator IInit()
     {

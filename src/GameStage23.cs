@@ -21,12 +21,11 @@ public class GameStage23 : BaseGameManager
 
     public GameStage23()
     {
-        List<int> tmp = new List<int>();
+        answers = new List<int>();
         // Answer sequence is 5, 9, 2, in order.
-        tmp.Add(5);
-        tmp.Add(9);
-        tmp.Add(2);
-        answers = tmp;
+        answers.Add(5);
+        answers.Add(9);
+        answers.Add(2);
     }
     protected override IEnumerator IInit()
     {

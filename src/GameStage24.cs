@@ -32,10 +32,9 @@ public class GameStage24 : BaseGameManager
     /// </summary>
     public GameStage24()
     {
-        List<int> tmp = new List<int>();
-        tmp.Add(2);
-        tmp.Add(3);
-        answers = tmp;
+        answers = new List<int>();
+        answers.Add(2);
+        answers.Add(3);
     }
 
     protected override IEnumerator IInit()
