@@ -292,20 +292,20 @@ public class GameStage25 : BaseGameManager
 	/// </summary>
 	void SetSerif()
 	{
-		var obj = GetUpScreen.GetUpObj("台座St25");
-		obj.AddShowEvent(() => { TextWindowShow("ステージ25", "台座"); });
+		var pedestal = GetUpScreen.GetUpObj("台座St25");
+		pedestal.AddShowEvent(() => { TextWindowShow("ステージ25", "台座"); });
 
-		var obj2 = GetUpScreen.GetUpObj("アイテム鍵St25");
-		obj2.AddShowEvent(() => { TextWindowShow("ステージ25", "鍵"); });
+		var key = GetUpScreen.GetUpObj("アイテム鍵St25");
+		key.AddShowEvent(() => { TextWindowShow("ステージ25", "鍵"); });
 
-		var obj3 = GetUpScreen.GetUpObj("箱St25");
-		obj3.AddShowEvent(() => { TextWindowShow("ステージ25", "岩の裏_箱"); });
+		var box = GetUpScreen.GetUpObj("箱St25");
+		box.AddShowEvent(() => { TextWindowShow("ステージ25", "岩の裏_箱"); });
 
-		var obj4 = GetUpScreen.GetUpObj("アイテムドライバーSt25");
-		obj4.AddShowEvent(() => { TextWindowShow("ステージ25", "ドライバー"); });
+		var driver = GetUpScreen.GetUpObj("アイテムドライバーSt25");
+		driver.AddShowEvent(() => { TextWindowShow("ステージ25", "ドライバー"); });
 
-		var obj5 = GetUpScreen.GetUpObj("地面穴St25");
-		obj5.AddShowEvent(() => 
+		var hole = GetUpScreen.GetUpObj("地面穴St25");
+		hole.AddShowEvent(() => 
 			{
 				// The hole's line depends on whether the lid has already been removed.
 				if (Session.GetBoolean("蓋開けた", false))
@@ -318,8 +318,8 @@ public class GameStage25 : BaseGameManager
 				}
 			});
 
-		var obj6 = GetUpScreen.GetUpObj("アイテムオーブSt21");
-		obj6.AddShowEvent(() => { TextWindowShow("ステージ21", "水晶"); });
+		var orb = GetUpScreen.GetUpObj("アイテムオーブSt21");
+		orb.AddShowEvent(() => { TextWindowShow("ステージ21", "水晶"); });
 	}
 
 
