@@ -160,7 +160,7 @@ public class GameStage25 : BaseGameManager
 		cleardoor = GetBgObj.GetBgObjEventComponent<Animator>("単独部屋06", "クリアドア");
 		// DoorFinished is fired by an animation event at the end of the door clip, so the ending
 		// starts only after the door has fully lowered.
-		cleardoor.GetComponent<AddEventDelegate>().AddEvent(new EventDelegate.Callback(DoorFinished));
+		cleardoor.GetComponent<AddEventDelegate>().AddEvent(DoorFinished);
 		
 		//テンキーから知らせ貰うデリゲート受け取り
 		TenkeySt25 tenkey = GetUpScreen.GetUpObjComponent<TenkeySt25>("テンキーSt25", "テンキーマネSt25");
