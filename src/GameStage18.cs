@@ -23,7 +23,7 @@ public class GameStage18 : BaseGameManager
 
     Animator cleardoor;
     /// <summary>
-    /// Not read or written in the code shown.
+    /// Not read or written anywhere.
     /// </summary>
     bool ispush = false;
 
