@@ -129,8 +129,8 @@ public class GameStage20 : BaseGameManager
 		up_pedestal.AddShowEvent(
 			() => {	TextWindowShow("ステージ20","台座");	}
 		);
-		var up_spidernet = GetUpScreen.GetUpObj("ドアSt20");
-		up_spidernet.AddShowEvent(
+		var up_door = GetUpScreen.GetUpObj("ドアSt20");
+		up_door.AddShowEvent(
 			() => {	TextWindowShow("ステージ20","蜘蛛の巣_扉");	}
 		);
 
