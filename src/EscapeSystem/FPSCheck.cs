@@ -35,8 +35,7 @@ namespace EscapeSystem
 
         public float GetFPS(float time)
         {
-            float fps = _cnt / time;
-            return fps;
+            return _cnt / time;
         }
     }
 }
