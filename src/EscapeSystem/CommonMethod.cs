@@ -286,10 +286,10 @@ namespace EscapeSystem
                 ibgcommon.Init(manager);
                 // Keyed by the type name without the namespace, the same form EditorOption uses
                 // for ClassName.
-                var classnmae = ibgcommon.GetType().ToString().Replace("EscapeSystem.", string.Empty);
-                if (!commonmethods.ContainsKey(classnmae))
+                var classname = ibgcommon.GetType().ToString().Replace("EscapeSystem.", string.Empty);
+                if (!commonmethods.ContainsKey(classname))
                 {
-                    commonmethods.Add(classnmae, ibgcommon);
+                    commonmethods.Add(classname, ibgcommon);
                 }
             });
         }
