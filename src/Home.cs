@@ -36,6 +36,6 @@ public class Home : MonoBehaviour
         yield return new WaitForSeconds(audio.clipLength);
 
         CameraFade.IsFadeLock = true;
-        yield return CameraFade.Trans(0.25f, "Select");
+        yield return CameraFade.Trans(Constans.FadeInterval, "Select");
     }
 }

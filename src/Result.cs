@@ -74,6 +74,6 @@ public class Result : MonoBehaviour
 
         CameraFade.IsFadeLock = true;
         // Locks the fade before changing scene, as the other screens do.
-        yield return CameraFade.Trans(0.25f, scenename);
+        yield return CameraFade.Trans(Constans.FadeInterval, scenename);
     }
 }

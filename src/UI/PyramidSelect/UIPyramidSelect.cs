@@ -193,7 +193,7 @@ namespace UI.PyramidSelect
             // The lock is set before the fade so Start of the next select screen has to release it
             // again.
             CameraFade.IsFadeLock = true;
-            yield return CameraFade.Trans(0.25f, scenename);
+            yield return CameraFade.Trans(Constans.FadeInterval, scenename);
         }
         #endregion
     }

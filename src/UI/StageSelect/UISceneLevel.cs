@@ -142,7 +142,7 @@ namespace UI.StageSelect
             AudioObject audio = AudioController.Play("item");
             yield return new WaitForSeconds((audio != null) ? audio.clipLength : 0.1f);
             CameraFade.IsFadeLock = true;
-            yield return CameraFade.Trans(0.25f, scenename);
+            yield return CameraFade.Trans(Constans.FadeInterval, scenename);
         }
     }
 }
