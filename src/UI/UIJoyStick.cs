@@ -135,8 +135,7 @@ namespace UI
         {
             var fx = to.x - from.x;
             var fy = to.y - from.y;
-            var radian = Mathf.Atan2(fy, fx);
-            return radian;
+            return Mathf.Atan2(fy, fx);
         }
     }
 }
