@@ -52,9 +52,9 @@ namespace UI
             set {
                 if (anchor == null)
                     anchor = CacheGameObject.GetComponent<UIAnchor>();
-                var height = anchor.pixelOffset;
-                height.y = value;
-                anchor.pixelOffset = height;
+                var offset = anchor.pixelOffset;
+                offset.y = value;
+                anchor.pixelOffset = offset;
                 // With runOnlyOnce set, AnchorUpdate applies the new offset now and the anchor
                 // does not keep repositioning every frame.
                 anchor.runOnlyOnce = true;
@@ -99,13 +99,13 @@ namespace UI
         /// <summary>
         ///　Colliderのon/off
         /// </summary>
-        /// <param name="IsActive"></param>
-        public void IsCollActive(bool IsActive)
+        /// <param name="isactive"></param>
+        public void IsCollActive(bool isactive)
         {
             // Only colliders gathered in Init are affected; before Init the list is empty and this
             // does nothing.
             for (int i = 0; i < colls.Count; i++)
-                colls[i].enabled = IsActive;
+                colls[i].enabled = isactive;
         }
 
         [Serializable]
