@@ -65,11 +65,11 @@ namespace UI.PyramidSelect
             string s = cache_obj.name.Replace("Stage", string.Empty);
             int.TryParse(s, out stagenumber);
             this.Number = stagenumber;
-            string lockstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_解放");
+            string unlockstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_解放");
             // A missing key reads as 0, so a stage counts as unlocked only when the saved value is
             // exactly 1.
-            bool islock = PlayerPrefs.GetInt(lockstrkey, 0) == 1;
-            this.IsButton = islock;
+            bool isunlocked = PlayerPrefs.GetInt(unlockstrkey, 0) == 1;
+            this.IsButton = isunlocked;
             string clearstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_クリア");
             bool isclear = PlayerPrefs.GetInt(clearstrkey, 0) == 1;
             clear.SetActive(isclear);

@@ -83,16 +83,16 @@ namespace UI.StageSelect
             {
                 number_label.text = this.Number.ToString();
             });
-            string lockstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_解放");
-            bool islock = PlayerPrefs.GetInt(lockstrkey, 0) == 1;
-            this.IsButton = islock;
+            string unlockstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_解放");
+            bool isunlocked = PlayerPrefs.GetInt(unlockstrkey, 0) == 1;
+            this.IsButton = isunlocked;
             string clearstrkey = PublicMethod.StringBuild("ステージ", this.Number, "_クリア");
             bool isclear = PlayerPrefs.GetInt(clearstrkey, 0) == 1;
 
             // Exactly one label must be named "NumberLabel" and at least one other must exist,
             // otherwise FirstOrDefault returns null and this throws.
-            number_labels.Where(number_label => number_label.name != "NumberLabel").FirstOrDefault().SetActive(!islock);
-            number_labels.Where(number_label => number_label.name == "NumberLabel").FirstOrDefault().SetActive(islock);
+            number_labels.Where(number_label => number_label.name != "NumberLabel").FirstOrDefault().SetActive(!isunlocked);
+            number_labels.Where(number_label => number_label.name == "NumberLabel").FirstOrDefault().SetActive(isunlocked);
 
             // A cleared stage shows only the option named "Clear"; an uncleared one shows every
             // option except it.
