@@ -75,7 +75,7 @@ public class UIOpening : MonoBehaviour
     {
         yield return new WaitForSeconds(2.0f);
 
-        this.skipbutton.SetActive(true); ;
+        this.skipbutton.SetActive(true);
     }
 
     /// <summary>
