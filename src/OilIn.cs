@@ -18,10 +18,7 @@ public class OilIn : MonoBehaviour
 		if(istap && !oilok)
 		{
 			Vector3 pos = oil.transform.position;
-			float posy;
-			posy = oil.transform.position.y;
-			posy += 0.01f;
-			pos.y = posy;
+			pos.y += 0.01f;
 			pos.z = 0f;
 			oil.transform.position = pos;
 			Debug.Log(oil.transform.position.y);
