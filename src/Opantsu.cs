@@ -25,8 +25,7 @@ public class Opantsu : MonoBehaviour {
 	void Update() {
 		
 		if( Input.GetMouseButton(0) ) {
-			Camera cam = ui_camera.GetComponent<Camera>();
-			Vector3 vec = cam.ScreenToWorldPoint( Input.mousePosition );
+			Vector3 vec = ui_camera.ScreenToWorldPoint( Input.mousePosition );
 			// この位置がオブジェスクリかの判定
 			
 			Collider2D coll = Physics2D.OverlapPoint(vec);
