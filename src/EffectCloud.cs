@@ -9,7 +9,7 @@ public class EffectCloud : GameExtention.BaseObject {
 	[SerializeField]
 	private SpriteRenderer renderer;
 
-	private EffectCloud.OnTweenFinished finish;
+	private OnTweenFinished finish;
 
 	private Rect rang;
 
@@ -32,7 +32,7 @@ public class EffectCloud : GameExtention.BaseObject {
 		}
 	}
 
-	public void Init(Transform parent, Rect _range, EffectCloud.OnTweenFinished _finish)
+	public void Init(Transform parent, Rect _range, OnTweenFinished _finish)
 	{
 		finish = _finish;
 
