@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Three buttons each cycle through their own list of symbol objects; the 0/2/1 index combination
