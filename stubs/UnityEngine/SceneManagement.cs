@@ -91,11 +91,11 @@ namespace UnityEngine.SceneManagement
     /// <summary>The registered scenes in registration order, as build paths.</summary>
     public static class SceneUtility
     {
-        /// <summary>"Assets/&lt;name&gt;.scene"; empty when the index is out of range.</summary>
+        /// <summary>"Assets/&lt;name&gt;.unity"; empty when the index is out of range.</summary>
         public static string GetScenePathByBuildIndex(int buildIndex)
         {
             if (buildIndex < 0 || buildIndex >= Engine.buildorder.Count) return "";
-            return "Assets/" + Engine.buildorder[buildIndex] + ".scene";
+            return "Assets/" + Engine.buildorder[buildIndex] + ".unity";
         }
     }
 }
