@@ -19,8 +19,7 @@ namespace UnityEngine
     {
         static void Write(object message)
         {
-            string line = message == null ? "Null" : message.ToString();
-            EngineHost.Log.Add(line);
+            EngineHost.Log.Add(message == null ? "Null" : message.ToString());
         }
 
         public static void Log(object message)
@@ -92,9 +91,7 @@ namespace UnityEngine
         /// <summary>Nothing to unload: already done.</summary>
         public static AsyncOperation UnloadUnusedAssets()
         {
-            AsyncOperation op = new AsyncOperation();
-            op.done = true;
-            return op;
+            return new AsyncOperation { done = true };
         }
     }
 }

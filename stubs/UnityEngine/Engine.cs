@@ -264,8 +264,7 @@ namespace UnityEngine
 
         internal static void LogException(Exception e)
         {
-            string line = "Exception: " + e.GetType().Name + ": " + e.Message;
-            EngineHost.Log.Add(line);
+            EngineHost.Log.Add("Exception: " + e.GetType().Name + ": " + e.Message);
             Console.Error.WriteLine(e);
         }
 

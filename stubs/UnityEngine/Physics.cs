@@ -127,9 +127,7 @@ namespace UnityEngine
                     bestd = t;
                 }
             }
-            RaycastHit2D hit = new RaycastHit2D();
-            hit.collider = best;
-            return hit;
+            return new RaycastHit2D { collider = best };
         }
     }
 
