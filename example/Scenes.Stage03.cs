@@ -42,8 +42,7 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++)
         {
             var part = Tappable(i.ToString(), statue.gameObject, null, true, view.transform);
-            var tween = Slide(part, 0.5f, 0, 0.3f);
-            tweens.Add(tween);
+            tweens.Add(Slide(part, 0.5f, 0, 0.3f));
             GameObject partobj = part.gameObject;
             part.onclick.Add(new EventDelegate(() => statue.OnStatue(partobj)));
         }
