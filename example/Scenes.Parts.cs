@@ -338,10 +338,10 @@ public static partial class Scenes
         Go("隠れた絵", faded, false).AddComponent<SpriteRenderer>();
         Tappable("薄くする", room, () => renderers.SetMaterialAlpha(0.5f));
         var musicbox = Tappable("オルゴール", room);
-        var clip = musicbox.gameObject.AddComponent<Animator>();
-        clip.SetClip("play", 0.5f, new AnimationEventData(0.5f, "Execute"));
+        var animator = musicbox.gameObject.AddComponent<Animator>();
+        animator.SetClip("play", 0.5f, new AnimationEventData(0.5f, "Execute"));
         Set(musicbox.gameObject.AddComponent<AddEventSystem>(), "addevent", new UnityEvent());
-        musicbox.onclick.Add(new EventDelegate(() => clip.Play("play")));
+        musicbox.onclick.Add(new EventDelegate(() => animator.Play("play")));
         Go("送り手", room).AddComponent<SenderSystem>();
 
         // A cloud (one tenth of a unit wide) that drifts left once something starts it.
