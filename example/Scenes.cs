@@ -244,14 +244,14 @@ public static partial class Scenes
         var arm = Go("石像入力", armup).AddComponent<StatueArm>();
         for (int i = 0; i < 3; i++)
         {
-            var a = Tappable(i.ToString(), arm.gameObject, null, true, armup.transform);
-            var rotation = a.gameObject.AddComponent<EscapeSystem.StoneInput.RotationButton>();
-            var tween = Tween<TweenRotation>(a.gameObject, 0.5f);
+            var part = Tappable(i.ToString(), arm.gameObject, null, true, armup.transform);
+            var rotation = part.gameObject.AddComponent<EscapeSystem.StoneInput.RotationButton>();
+            var tween = Tween<TweenRotation>(part.gameObject, 0.5f);
             tween.to = new Vector3(0, 0, 90);
             Set(rotation, "self", tween);
-            Set(rotation, "coll2D", a.GetComponent<BoxCollider2D>());
-            GameObject armobj = a.gameObject;
-            a.onclick.Add(new EventDelegate(() => arm.OnArm(armobj)));
+            Set(rotation, "coll2D", part.GetComponent<BoxCollider2D>());
+            GameObject armobj = part.gameObject;
+            part.onclick.Add(new EventDelegate(() => arm.OnArm(armobj)));
         }
         s.CloseUp("床絵St01");
         s.CloseUp("土器02St02");
