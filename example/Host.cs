@@ -174,7 +174,10 @@ public static class Host
     /// <summary>The object, if a touch can reach it: a UI button, or an object a camera sees.</summary>
     static GameObject Touchable(string name) => Find(name) is GameObject go && (go.layer == Kit.UILayer || Camera(go) != null) ? go : null;
 
-    /// <summary>The object a player could tap now: active, and with an enabled collider if it has one.</summary>
+    /// <summary>
+    /// The active object with that name (or path ending "parent/name"), one with an enabled collider
+    /// before one without; "item:TAG" is the item box slot holding that item.
+    /// </summary>
     public static GameObject Find(string name)
     {
         if (name.StartsWith("item:"))
