@@ -236,7 +236,7 @@ public class PartsTests : PlayTest
     }
 
     [Fact]
-    public void QuakeRockFallsNowAndThenAndIsBackUpHidden2sLater()
+    public void QuakeRockFallsNowAndThenIsBackUpHidden2sLaterAndHiddenAtOnceByInit()
     {
         Start("PartsMisc");
         GameObject rock = Host.Find("落石");
