@@ -6,8 +6,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Three dials that cycle through text objects. The code is dial indexes 8, 4 and 6, so each text
-/// list needs at least 9 entries for a clear to be reachable.
+/// Three dials that cycle through text objects. The code is dial indexes 8, 4 and 6, so the text
+/// lists need at least 9, 5 and 7 entries for a clear to be reachable.
 /// </summary>
 public class CottageTenkeySt23 : MonoBehaviour {
 

@@ -15,7 +15,7 @@ namespace EscapeSystem.ObjReference
     {
         private BaseGameManager manager;
         /// <summary>
-        /// This list is not read or written anywhere in the methods shown here.
+        /// This list is not read or written anywhere.
         /// </summary>
         private List<TweenAlpha> movefade = new List<TweenAlpha>();
 
